@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DontDestroy : MonoBehaviour {
+
+	void Awake () {
+		// Keeps this object and its children alive across scene loads.
+		DontDestroyOnLoad(transform.gameObject);
+	}
+
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class Hudba:MonoBehaviour 
+{	
+public string jmenoSkladby;
+public AudioClip[] hudbaSeznam;
+	
+private AudioSource au;
+	
+void Awake()
+{
+	au = GetComponent<AudioSource>();
+}
+	
+public void NahodnaSkladba()
+{
+	au.clip = hudbaSeznam[Random.Range(0, hudbaSeznam.Length)];
+	// Reads the older audio shortcut, not the au field set one line above.
+	jmenoSkladby = audio.clip.name;
+}
+}
