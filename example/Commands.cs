@@ -1,0 +1,92 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using ChartboostSDK;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>The player's taps, keys and buttons, typed one command a line (see README).</summary>
+public static class Commands
+{
+	static readonly string[] buttons = { "Jet", "Fire", "Pauza", "Zombie Levy", "Zombie Pravy" };
+
+	public static void Run(string line)
+	{
+		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) return;
+		string rest = string.Join(" ", words.Skip(1));
+		switch (words[0])
+		{
+			case "wait": StandInHost.Run(Number(words[1])); break;
+			case "click": Control(rest, c => Click(c)); break;
+			case "slide":
+				string name = string.Join(" ", words.Skip(1).SkipLast(1));
+				Control(name, c => { if (c is Slider s) s.value = Number(words.Last()); else Console.WriteLine(name + " is not a slider"); });
+				break;
+			case "down": Control(rest, c => (c as TouchControl)?.down()); break;
+			case "up": Control(rest, c => (c as TouchControl)?.up()); break;
+			case "hold": case "release": case "press":
+				if (!buttons.Contains(rest)) { Console.WriteLine("Unknown button: " + rest); break; }
+				Input.Hold(rest, words[0] != "release");
+				if (words[0] == "press") { StandInHost.Frame(); Input.Hold(rest, false); }
+				break;
+			case "axis":
+				if (words[1] == "tilt") Input.acceleration = new Vector3(Number(words[2]), 0, 0);
+				else Input.SetAxis(words[1], Number(words[2]));
+				break;
+			case "key":
+				var keys = words.Skip(1).Where(k => Enum.TryParse(k, out KeyCode _)).ToList();
+				keys.ForEach(k => Input.Hold(k, true));
+				StandInHost.Frame();
+				keys.ForEach(k => Input.Hold(k, false));
+				break;
+			case "touch": Input.touchCount = 1; StandInHost.Frame(); Input.touchCount = 0; break;
+			case "closead": Chartboost.CloseImpression(); break;
+			case "screen": Screen(); break;
+			default: Console.WriteLine("Unknown command: " + line); break;
+		}
+	}
+
+	static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+	static void Control(string name, Action<Component> act)
+	{
+		Component c = StandInHost.ActiveObjects.Where(g => g.name == name)
+			.Select(g => (Component)g.GetComponent<Selectable>() ?? g.GetComponent<TouchControl>()).FirstOrDefault(x => x != null);
+		if (c == null) Console.WriteLine("No active control named " + name);
+		else if (c is Selectable s && !s.interactable) Console.WriteLine(name + " is not interactable");
+		else act(c);
+	}
+
+	static void Click(Component c)
+	{
+		if (c is Button b) b.onClick.Invoke();
+		else if (c is Toggle t) t.isOn = !t.isOn;
+		else if (c is TouchControl h) { h.down(); h.up(); }
+		else Console.WriteLine(c.name + " is not tapped");
+	}
+
+	/// <summary>The loaded scene, the panels on screen and every active text.</summary>
+	static void Screen()
+	{
+		Console.WriteLine("== scene " + Application.loadedLevelName);
+		var shown = StandInHost.ActiveObjects.Where(Visible).ToList();
+		Console.WriteLine("panels: " + string.Join(", ", shown.Where(g => g.name.StartsWith("Panel ")).Select(g => g.name)));
+		foreach (Text t in shown.Select(g => g.GetComponent<Text>()).Where(t => t != null && t.enabled && t.text != ""))
+			Console.WriteLine("  " + t.name + ": " + t.text.Replace("\n", " | "));
+		GameObject selected = EventSystem.current?.currentSelectedGameObject;
+		if (selected != null) Console.WriteLine("selected: " + selected.name);
+	}
+
+	/// <summary>A panel whose animator shrank it ("Zmensi"), or that waits for "Zvetsi", is not seen.</summary>
+	static bool Visible(GameObject g)
+	{
+		for (Transform t = g.transform; t != null; t = t.parent)
+		{
+			Animator a = t.GetComponent<Animator>();
+			if (a != null && (a.state == "Zmensi" || a.state == null && t.name == "Panel Konec")) return false;
+		}
+		return true;
+	}
+}

@@ -1,0 +1,122 @@
+// Stand-in for Unity's UI (UnityEngine.UI, UnityEngine.EventSystems, UnityEngine.Events): controls
+// keep their state and fire their events as Unity's do, also when the value is set from code.
+// Nothing is drawn; the host reads the texts and taps the controls.
+using System;
+using System.Collections.Generic;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.Events
+{
+	public class UnityEvent
+	{
+		readonly List<Action> listeners = new List<Action>();
+		public void AddListener(Action call) => listeners.Add(call);
+		public void Invoke() { foreach (Action a in listeners.ToArray()) a(); }
+	}
+
+	public class UnityEvent<T>
+	{
+		readonly List<Action<T>> listeners = new List<Action<T>>();
+		public void AddListener(Action<T> call) => listeners.Add(call);
+		public void Invoke(T value) { foreach (Action<T> a in listeners.ToArray()) a(value); }
+	}
+}
+
+namespace UnityEngine.UI
+{
+	using UnityEngine.Events;
+
+	public class Graphic : MonoBehaviour { public Color color = Color.white; }
+	public class Text : Graphic { public string text = ""; }
+	public class RawImage : Graphic { }
+	public class Image : Graphic
+	{
+		float fill = 1f;
+		public Sprite sprite;
+		public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
+	}
+
+	public struct Navigation
+	{
+		public Selectable selectOnUp, selectOnDown, selectOnLeft, selectOnRight;
+	}
+
+	public struct SpriteState
+	{
+		public Sprite highlightedSprite, pressedSprite, disabledSprite;
+	}
+
+	public struct ColorBlock
+	{
+		public Color normalColor, highlightedColor, pressedColor, disabledColor;
+	}
+
+	public class Selectable : MonoBehaviour
+	{
+		public bool interactable = true;
+		public Navigation navigation;
+		public SpriteState spriteState;
+		public ColorBlock colors = new ColorBlock { normalColor = Color.white, highlightedColor = new Color(0.96f, 0.96f, 0.96f), pressedColor = new Color(0.78f, 0.78f, 0.78f) };
+	}
+
+	public class Button : Selectable { public UnityEvent onClick = new UnityEvent(); }
+
+	public class Toggle : Selectable
+	{
+		bool on = true;
+		public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
+		public bool isOn
+		{
+			get => on;
+			set { if (on == value) return; on = value; onValueChanged.Invoke(value); }
+		}
+	}
+
+	public class Slider : Selectable
+	{
+		float current;
+		public float minValue, maxValue = 1f;
+		public bool wholeNumbers;
+		public UnityEvent<float> onValueChanged = new UnityEvent<float>();
+		public float value
+		{
+			get => current;
+			set
+			{
+				float v = Mathf.Clamp(value, minValue, maxValue);
+				if (wholeNumbers) v = (float)Math.Round(v);
+				if (v == current) return;
+				current = v;
+				onValueChanged.Invoke(v);
+			}
+		}
+	}
+
+	public class ScrollRect : MonoBehaviour
+	{
+		float vertical = 1f;
+		public float verticalNormalizedPosition { get => vertical; set => vertical = Mathf.Clamp01(value); }
+	}
+}
+
+namespace UnityEngine.EventSystems
+{
+	public class BaseEventData
+	{
+		public BaseEventData(EventSystem eventSystem) { }
+	}
+
+	public class EventSystem : MonoBehaviour
+	{
+		static EventSystem last;
+		public static EventSystem current => last != null && last.enabled ? last : null;
+		public GameObject currentSelectedGameObject { get; private set; }
+
+		void OnEnable() => last = this;
+
+		public void SetSelectedGameObject(GameObject selected, BaseEventData pointer) => currentSelectedGameObject = selected;
+		public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
+	}
+
+	public class StandaloneInputModule : MonoBehaviour { public bool allowActivationOnMobileDevice; }
+}
