@@ -62,9 +62,13 @@ static class Build
 		return t;
 	}
 
+	/// <summary>A GUISchovejKdyz as the inspector adds it: an empty list of objects shown instead.</summary>
+	internal static GUISchovejKdyz Hide(GameObject go, Action<GUISchovejKdyz> set) =>
+		go.Add<GUISchovejKdyz>(s => { s.zobrazGameObject = new GameObject[0]; set(s); });
+
 	internal static T Schovej<T>(this T c, Action<GUISchovejKdyz> set) where T : Component
 	{
-		c.gameObject.Add(set);
+		Hide(c.gameObject, set);
 		return c;
 	}
 

@@ -59,8 +59,10 @@ public static class Commands
 		else act(c);
 	}
 
+	/// <summary>A pointer press selects the control, as Unity's EventSystem does, then the tap acts.</summary>
 	static void Click(Component c)
 	{
+		EventSystem.current?.SetSelectedGameObject(c.gameObject);
 		if (c is Button b) b.onClick.Invoke();
 		else if (c is Toggle t) t.isOn = !t.isOn;
 		else if (c is TouchControl h) { h.down(); h.up(); }

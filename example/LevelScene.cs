@@ -136,8 +136,8 @@ static class LevelScene
 		ButtonEventy buttons = end.Add<ButtonEventy>();
 		Button video = Btn("Button Video Konec", end.transform, () => buttons.VideoOdmena(true));
 		Button everyplay = Btn("Button Everyplay", end.transform, engine.ZobrazEveryplay);
-		GUISchovejKdyz bladeHide = blade.gameObject.Add<GUISchovejKdyz>(s => { s.zobrazGameObject = new GameObject[0]; s.schovejKdyzJeJedna = true; s.encryptedPlayerPrefs = true; s.schovejKdyzJeJednaPromenna = "radlice"; });
-		ui.schovejKdyz = new[] { bladeHide, everyplay.gameObject.Add<GUISchovejKdyz>(s => { s.zobrazGameObject = new GameObject[0]; s.kdyzNeniPodporaEveryplay = true; s.nastavVeStartu = false; }) };
+		GUISchovejKdyz bladeHide = Hide(blade.gameObject, s => { s.schovejKdyzJeJedna = true; s.encryptedPlayerPrefs = true; s.schovejKdyzJeJednaPromenna = "radlice"; });
+		ui.schovejKdyz = new[] { bladeHide, Hide(everyplay.gameObject, s => { s.kdyzNeniPodporaEveryplay = true; s.nastavVeStartu = false; }) };
 		ui.predelejNavigaci = new[] { menu.gameObject.Add<GUIPredelejNavigaci>(n => { n.nastavVeStartu = false; n.kdyzJeSchovany = true; n.guiSchovejKdyz = bladeHide; n.onUp = video; n.onDown = everyplay; }) };
 		sounds = null;
 	}

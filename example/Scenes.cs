@@ -105,9 +105,9 @@ public static class Scenes
 			string level = "LEVEL " + (i + 1);
 			levelButtons[i] = Btn("Button Level " + (i + 1), levels.transform, () => menu.Play(level));
 			if (i > 0)
-				hidden[i] = levelButtons[i].gameObject.Add<GUISchovejKdyz>(s =>
+				hidden[i] = Hide(levelButtons[i].gameObject, s =>
 				{
-					s.zobrazGameObject = new GameObject[0];
+s.zobrazGameObject = new GameObject[0];
 					s.schovejKdyzNeniJedna = true;
 					s.encryptedPlayerPrefs = true;
 					s.schovejKdyzNeniJednaPromenna = i.ToString();
@@ -138,31 +138,35 @@ public static class Scenes
 		menu.labelRadlice = Label("Label Radlice", garage.transform);
 		menu.labelMozky = Label("Label Mozky", garage.transform);
 		Go("Model Palivo", garage.transform).Add<PalivoAnimace>();
-		Btn("Button Video", garage.transform, () => buttons.VideoOdmena(false)).Schovej(s => { s.zobrazGameObject = new GameObject[0]; s.neniInternet = true; });
+		Btn("Button Video", garage.transform, () => buttons.VideoOdmena(false)).Schovej(s => { s.neniInternet = true; });
 
 		GameObject settings = Panel("Panel Nastaveni", main.transform);
 		menu.toggleHudba = Tgl("Toggle Hudba", settings.transform, on => menu.VypniZapniHudbu());
 		menu.toggleEveryplay = Tgl("Toggle Everyplay", settings.transform, on => menu.VypniZapniEveryplay())
-			.Schovej(s => { s.zobrazGameObject = new GameObject[0]; s.kdyzNeniPodporaEveryplay = true; });
+			.Schovej(s => { s.kdyzNeniPodporaEveryplay = true; });
 		menu.sliderGrafika = Panel("Slider Grafika", settings.transform).Add<Slider>(s => { s.maxValue = 5; s.wholeNumbers = true; });
 		menu.sliderGrafika.onValueChanged.AddListener(v => menu.NastavGrafiku());
 		menu.popisText = Label("Text Popis Grafiky", settings.transform);
 		menu.nejlepsiSkoreText = Label("Text Nejlepsi Skore", main.transform);
 		GameObject layouts = Panel("Panel Rozlozeni", settings.transform);
-		layouts.Add<GUISchovejKdyz>(s => { s.zobrazGameObject = new GameObject[0]; s.mamGamepad = true; });
+		Hide(layouts, s => { s.mamGamepad = true; });
 		for (int i = 0; i < 3; i++)
 		{
 			int layout = i;
 			Btn("Button Rozlozeni " + (IngameUI.RozlozeniTlacitek)i, layouts.transform, () => buttons.NastavOvladaniRozlozeni(layout));
 		}
-		Label("Text Gamepad", settings.transform, "GAMEPAD CONNECTED").gameObject.Add<GUISchovejKdyz>(s => { s.zobrazGameObject = new GameObject[0]; s.nemamGamepad = true; });
+		Label("Text Gamepad", settings.transform, "GAMEPAD CONNECTED").Schovej(s => { s.nemamGamepad = true; });
 
-		Btn("Button Leaderboard", main.transform, () => gplay.ZobrazGooglePlaySkore(0)).Schovej(s => { s.zobrazGameObject = new GameObject[0]; s.jeToWebPlayer = true; });
+		Btn("Button Leaderboard", main.transform, () => gplay.ZobrazGooglePlaySkore(0)).Schovej(s => { s.jeToWebPlayer = true; });
 		Btn("Button Leaderboard Vsechna", main.transform, gplay.ZobrazGooglePlaySkoreVsechna);
-		Btn("Button Achievements", main.transform, gplay.ZobrazGooglePlayAchievmenty).Schovej(s => { s.zobrazGameObject = new GameObject[0]; s.deaktivujKdyzNeniInternet = true; });
+		Btn("Button Achievements", main.transform, gplay.ZobrazGooglePlayAchievmenty).Schovej(s => { s.deaktivujKdyzNeniInternet = true; });
 		Btn("Button Facebook", main.transform, menu.JdiNaFacebook);
-		Btn("Button Store", main.transform, menu.JdiDoStoru).Schovej(s => { s.zobrazGameObject = new GameObject[0]; s.jeToAndroid = true; });
-		Button quit = Btn("Button Quit", main.transform, menu.QuitMenu);
+		Btn("Button Store", main.transform, menu.JdiDoStoru).Schovej(s => { s.jeToAndroid = true; });
+		GameObject web = Label("Text Web", main.transform, "PLAY IT ON ANDROID TOO").gameObject;
+		web.SetActive(false);
+		Button quit = Btn("Button Quit", main.transform, menu.QuitMenu).Schovej(s => { s.zobrazGameObject = new[] { web }; s.jeToWebPlayer = true; });
+		Label("Text Tip", main.transform, "TIP: THE TUTORIAL COMES FIRST").Schovej(s => { s.schovejKdyzJeJedna = true; s.schovejKdyzJeJednaPromenna = "tutorialZobrazen"; });
+		Label("Text Diky", main.transform, "THANKS FOR RATING!").Schovej(s => { s.schovejKdyzNeniJedna = true; s.schovejKdyzNeniJednaPromenna = "rateZobrazen"; });
 		quit.gameObject.Add<GUIPredelejNavigaci>(n => { n.kdyzMamKlavesoveOvladani = true; n.onUp = survive; n.onDown = survive; });
 		Label("Text Novinka", main.transform, "NEW: THREE MISSIONS!").gameObject.Add<GUIZobrazJednou>(z => z.jmenoPlayerPrefs = "novinkaZobrazena");
 
@@ -184,7 +188,7 @@ public static class Scenes
 			{
 				prompt.SetActive(false);
 				main.SetActive(true);
-				select.ZmenVybranyObjekt(survive.gameObject);
+				select.ZmenVybranyObjekt(levelButtons[0].gameObject);
 			});
 		menuObject.Add<SetActivePriStartu>(s => { s.aktivuj = false; s.objekty = new[] { menu.quitPanel, menu.ratePanel, menu.tutorialRankPanel, menu.tutorialFacebookPanel }; });
 
