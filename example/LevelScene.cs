@@ -270,10 +270,10 @@ static class LevelScene
 	static GameObject Barrel() => StandInHost.Prefab(() =>
 	{
 		GameObject b = Solid("Sud", new Vector3(1, 1.2f, 1), new Vector3(0, 0.6f, 0));
+		Sud sud = b.Add<Sud>(s => s.splash = Go("Sud Splash", b.transform, false));
 		AddPrekazka(b, 20, true, false);
-		Prekazka p = b.GetComponent<Prekazka>();
-		p.muzeZabitPlayera = false;
-		b.Add<Sud>(s => { s.prekazka = p; s.splash = Go("Sud Splash", b.transform, false); });
+		sud.prekazka = b.GetComponent<Prekazka>();
+		sud.prekazka.muzeZabitPlayera = false;
 		return b;
 	});
 

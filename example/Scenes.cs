@@ -120,7 +120,6 @@ s.zobrazGameObject = new GameObject[0];
 			RawImage arrow = Panel(i == 0 ? "Sipka Nahoru" : "Sipka Dolu", levels.transform).Add<RawImage>();
 			var side = i == 0 ? GUIScrollRectIndikator.NastavBlikani.KdyzJsemNahore : GUIScrollRectIndikator.NastavBlikani.KdyzJsemDole;
 			arrow.gameObject.Add<GUIScrollRectIndikator>(a => { a.scrollRect = scroll; a.nastavBlikani = side; });
-			arrow.gameObject.Add<GUIAnimace>(a => a.typAnimace = GUIAnimace.TypAnimace.Vertikalni);
 		}
 
 		GameObject garage = Panel("Panel Garaz", main.transform);
@@ -168,7 +167,9 @@ s.zobrazGameObject = new GameObject[0];
 		Label("Text Tip", main.transform, "TIP: THE TUTORIAL COMES FIRST").Schovej(s => { s.schovejKdyzJeJedna = true; s.schovejKdyzJeJednaPromenna = "tutorialZobrazen"; });
 		Label("Text Diky", main.transform, "THANKS FOR RATING!").Schovej(s => { s.schovejKdyzNeniJedna = true; s.schovejKdyzNeniJednaPromenna = "rateZobrazen"; });
 		quit.gameObject.Add<GUIPredelejNavigaci>(n => { n.kdyzMamKlavesoveOvladani = true; n.onUp = survive; n.onDown = survive; });
-		Label("Text Novinka", main.transform, "NEW: THREE MISSIONS!").gameObject.Add<GUIZobrazJednou>(z => z.jmenoPlayerPrefs = "novinkaZobrazena");
+		GameObject news = Label("Text Novinka", main.transform, "NEW: THREE MISSIONS!").gameObject;
+		news.Add<GUIZobrazJednou>(z => z.jmenoPlayerPrefs = "novinkaZobrazena");
+		news.Add<GUIAnimace>();
 
 		menu.quitPanel = Panel("Panel Quit", canvas.transform);
 		Label("Text Quit", menu.quitPanel.transform, "DO YOU WANT TO QUIT?");

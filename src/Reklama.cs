@@ -123,7 +123,7 @@ public class Reklama : MonoBehaviour {
         {
             // Weighted roll. With 10/10/10, 0–9 picks AdMob, 10–19 picks Tap for Tap and 20–29
             // picks Chartboost.
-            int vybranaReklama = Random.Range(0, admob + tapfortap + chartboost);
+            int vybranaReklama = Random.Range(0, admob + tapfortap + chartboost + bezReklamy);
 
 
             pocetPokusuVyberu++;

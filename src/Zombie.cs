@@ -200,6 +200,7 @@ public class Zombie : MonoBehaviour {
                 core.engine.pocetMozku++;
                 core.engine.score += pocetBodu;
                 core.engine.posledniBody = pocetBodu;
+                ((Transform)Instantiate(core.engine.skorePrefab, tr.position, Quaternion.identity)).GetComponent<TextMesh>().text = "+" + pocetBodu;
             }
 
             if (core.engine.nastaveniExtraCastice == true)

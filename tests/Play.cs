@@ -20,6 +20,7 @@ public abstract class Play : IDisposable
 	{
 		File.Delete(prefs);
 		Console.SetOut(output);
+		StandInHost.Reset(prefs);
 	}
 
 	/// <summary>A start of the example: statics back to their first values, the scene loaded, a second run.</summary>
@@ -50,6 +51,29 @@ public abstract class Play : IDisposable
 		output.GetStringBuilder().Clear();
 		return s;
 	}
+
+	/// <summary>A start, then Play of the level from the menu, past the tutorial.</summary>
+	protected void StartLevel(string level = "LEVEL SURVIVE", int grafika = 3, int palivo = 100, Action before = null)
+	{
+		Start(before: before);
+		PlayerPrefs.SetInt("tutorialZobrazen", 1);
+		PlayerPrefs.SetInt("grafika", grafika);
+		EncryptedPlayerPrefs.SetInt("palivo", palivo);
+		Find<Menu>("Menu").Play(level);
+		Do("wait 1");
+	}
+
+	/// <summary>Only the road spawner of the level keeps working.</summary>
+	protected static void Calm()
+	{
+		Transform level = GameObject.Find(PlayerPrefs.GetString("jakyLevelHraju")).transform;
+		for (int i = 0; i < level.childCount; i++)
+			if (level.GetChild(i).name != "Cesta") level.GetChild(i).gameObject.SetActive(false);
+	}
+
+	/// <summary>A prefab of the level put on the road, ahead of the car.</summary>
+	protected static GameObject Place(GameObject prefab, float x, float ahead) =>
+		(GameObject)UnityEngine.Object.Instantiate(prefab, Core.autoTR.position + new Vector3(x, 0, ahead), Quaternion.identity);
 
 	/// <summary>The next start as on a new install.</summary>
 	protected void NewInstall() => File.Delete(prefs);

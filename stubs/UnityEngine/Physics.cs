@@ -1,6 +1,6 @@
 // Stand-in for Unity's physics: colliders as axis-aligned boxes around their shapes, rigidbodies
-// that move by velocity and gravity, and each fixed step's new overlaps sent as OnTriggerEnter
-// (either side a trigger) or OnCollisionEnter to the scripts of both objects.
+// that move by velocity and gravity down to the ground at y 0, and each fixed step's new overlaps
+// sent as OnTriggerEnter (either side a trigger) or OnCollisionEnter to the scripts of both objects.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -120,7 +120,9 @@ namespace UnityEngine
 			foreach (Rigidbody rb in StandInHost.ActiveObjects.SelectMany(g => g.components.OfType<Rigidbody>()).Where(r => !r.isKinematic).ToList())
 			{
 				if (rb.useGravity) rb.velocity += gravity * Time.fixedDeltaTime;
-				rb.transform.position += rb.velocity * Time.fixedDeltaTime;
+				Vector3 p = rb.transform.position + rb.velocity * Time.fixedDeltaTime;
+				if (p.y < 0f && rb.useGravity) { p.y = 0f; rb.velocity.y = 0f; }
+				rb.transform.position = p;
 			}
 			List<Collider> all = Colliders();
 			var boxes = all.Select(c => c.Box).ToList();
