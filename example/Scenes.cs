@@ -32,7 +32,7 @@ public static class Scenes
 		{
 			a.achievmentyJmena = new[] { "1", "2", "3" };
 			a.androidID = new[] { "CgkIach_level1", "CgkIach_level2", "CgkIach_level3" };
-			a.appleID = new string[0];
+			a.appleID = new[] { "ach.level1", "ach.level2", "ach.level3" };
 			a.achievmentGameObject = popup;
 			a.achievmentText = Label("Text Achievment", popup.transform);
 			a.achievmentAnimator = popup.Add<Animator>();

@@ -53,14 +53,16 @@ public abstract class Play : IDisposable
 	}
 
 	/// <summary>A start, then Play of the level from the menu, past the tutorial.</summary>
-	protected void StartLevel(string level = "LEVEL SURVIVE", int grafika = 3, int palivo = 100, Action before = null)
+	protected void StartLevel(string level = "LEVEL SURVIVE", int grafika = 3, int palivo = 100, Action before = null, Action inLevel = null)
 	{
 		Start(before: before);
 		PlayerPrefs.SetInt("tutorialZobrazen", 1);
 		PlayerPrefs.SetInt("grafika", grafika);
 		EncryptedPlayerPrefs.SetInt("palivo", palivo);
 		Find<Menu>("Menu").Play(level);
-		Do("wait 1");
+		while (Application.loadedLevelName != "Level") StandInHost.Frame();
+		inLevel?.Invoke();
+		Do("wait 0.5");
 	}
 
 	/// <summary>Only the road spawner of the level keeps working.</summary>
