@@ -69,14 +69,21 @@ public static class Commands
 		else Console.WriteLine(c.name + " is not tapped");
 	}
 
-	/// <summary>The loaded scene, the panels on screen and every active text.</summary>
+	/// <summary>The loaded scene, the panels and lights on screen, every active text, and in play what lies on
+	/// the road ahead of the car.</summary>
 	static void Screen()
 	{
 		Console.WriteLine("== scene " + Application.loadedLevelName);
 		var shown = StandInHost.ActiveObjects.Where(Visible).ToList();
-		Console.WriteLine("panels: " + string.Join(", ", shown.Where(g => g.name.StartsWith("Panel ")).Select(g => g.name)));
+		Console.WriteLine("on screen: " + string.Join(", ", shown.Where(g => g.name.StartsWith("Panel ") || g.name.StartsWith("Splash") || g.name == "Fuel Kontrolka").Select(g => g.name)));
 		foreach (Text t in shown.Select(g => g.GetComponent<Text>()).Where(t => t != null && t.enabled && t.text != ""))
 			Console.WriteLine("  " + t.name + ": " + t.text.Replace("\n", " | "));
+		GameObject car = GameObject.FindWithTag("Player");
+		if (car != null)
+			Console.WriteLine("car: x " + Math.Round(car.transform.position.x, 1) + ", ahead: " + string.Join("; ", StandInHost.ActiveObjects
+				.Where(g => g.tag == "Zombie" || g.GetComponent<Prekazka>() || g.GetComponent<Palivo>())
+				.Select(g => (g, d: g.transform.position.z - car.transform.position.z)).Where(o => o.d > 1 && o.d < 80).OrderBy(o => o.d)
+				.Select(o => o.g.name + " x " + Math.Round(o.g.transform.position.x, 1) + " in " + Math.Round(o.d))));
 		GameObject selected = EventSystem.current?.currentSelectedGameObject;
 		if (selected != null) Console.WriteLine("selected: " + selected.name);
 	}

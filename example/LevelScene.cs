@@ -155,9 +155,9 @@ static class LevelScene
 		GameObject survive = Level("LEVEL SURVIVE", false, new Color(0.5f, 0.7f, 1f));
 		engine.surviveNastaveni = survive.Add<SurviveNastaveni>(s => s.casKonceHry = 100);
 		Spawners(survive.transform, true);
-		Mission("LEVEL 1", false, "KILL <zhsm> MORE ZOMBIES", MiseNastaveni.Promenna.PocetMozku, 15, "<size=60>MISSION COMPLETE!</size><br>15 ZOMBIES KILLED", MiseNastaveni.Promenna.Netestuj, 0, "");
+		Mission("LEVEL 1", false, "KILL <zhsm> MORE ZOMBIES", MiseNastaveni.Promenna.PocetMozku, 15, "<size=60>MISSION COMPLETE!</size><br>15 ZOMBIES KILLED", MiseNastaveni.Promenna.Netestuj, 0, "<size=60>MISSION FAILED</size><br>THE TRABANT IS WRECKED");
 		Mission("LEVEL 2", true, "DRIVE <zhsm> M MORE<br>JET LEFT <zhnm> S", MiseNastaveni.Promenna.Dojezd, 600, "<size=60>MISSION COMPLETE!</size><br>600 M AT NIGHT", MiseNastaveni.Promenna.CasPouzivaniJetu, 4, "<size=60>MISSION FAILED</size><br>THE JET RAN TOO LONG");
-		Mission("LEVEL 3", false, "SMASH <zhsm> MORE BARRELS", MiseNastaveni.Promenna.PocetSudu, 2, "<size=60>MISSION COMPLETE!</size><br>BARRELS SMASHED", MiseNastaveni.Promenna.Netestuj, 0, "");
+		Mission("LEVEL 3", false, "SMASH <zhsm> MORE BARRELS", MiseNastaveni.Promenna.PocetSudu, 2, "<size=60>MISSION COMPLETE!</size><br>BARRELS SMASHED", MiseNastaveni.Promenna.Netestuj, 0, "<size=60>MISSION FAILED</size><br>THE TRABANT IS WRECKED");
 	}
 
 	static GameObject Level(string name, bool night, Color sky) => Go(name).Add<Level>(l =>
@@ -209,8 +209,8 @@ static class LevelScene
 	static ObjektyZasobnik Prefabs(ObjektyZasobnik z, Engine engine)
 	{
 		z.cesta = StandInHost.Prefab(() => Solid("Cesta", new Vector3(12, 1, 10), new Vector3(0, -0.6f, 0), null, 2));
-		z.cestaPletivoStrany = new[] { Fence("Cesta Pletivo Strana Leva", -3.5f, 5), Fence("Cesta Pletivo Strana Prava", 3.5f, 5) };
-		z.cestaPletivoCele = Fence("Cesta Pletivo Cele", 0, 12);
+		z.cestaPletivoStrany = new[] { Fence("Cesta Pletivo Strana Leva", "Pletivo Leve", -3.5f, 5), Fence("Cesta Pletivo Strana Prava", "Pletivo Prave", 3.5f, 5) };
+		z.cestaPletivoCele = Fence("Cesta Pletivo Cele", "Pletivo Cele", 0, 12);
 		z.zombie = new[] { StandInHost.Prefab(() => ZombiePrefab("Zombie Muz")), StandInHost.Prefab(() => ZombiePrefab("Zombie Zena")) };
 		z.palivo = StandInHost.Prefab(FuelCan);
 		z.zabrany = new[] { Obstacle("Zabrana", new Vector3(3, 1.5f, 0.5f), 50, true), Obstacle("Zabrana Betonova", new Vector3(2, 1, 1), 50, true) };
@@ -234,10 +234,10 @@ static class LevelScene
 		return z;
 	}
 
-	static GameObject Fence(string name, float x, float width) => StandInHost.Prefab(() =>
+	static GameObject Fence(string name, string fenceName, float x, float width) => StandInHost.Prefab(() =>
 	{
 		GameObject road = Solid(name, new Vector3(12, 1, 10), new Vector3(0, -0.6f, 0), null, 2);
-		GameObject fence = Solid("Pletivo", new Vector3(width, 2, 0.3f), new Vector3(0, 1, 0), road.transform);
+		GameObject fence = Solid(fenceName, new Vector3(width, 2, 0.3f), new Vector3(0, 1, 0), road.transform);
 		fence.transform.localPosition = new Vector3(x, 0, 0);
 		AddPrekazka(fence, 0, false, false);
 		return road;
