@@ -24,8 +24,9 @@ public static class Commands
 				string name = string.Join(" ", words.Skip(1).SkipLast(1));
 				Control(name, c => { if (c is Slider s) s.value = Number(words.Last()); else Console.WriteLine(name + " is not a slider"); });
 				break;
-			case "down": Control(rest, c => (c as TouchControl)?.down()); break;
-			case "up": Control(rest, c => (c as TouchControl)?.up()); break;
+			case "down": case "up":
+				Control(rest, c => { if (!(c is TouchControl t)) Console.WriteLine(rest + " is not a touch button"); else if (words[0] == "down") t.down(); else t.up(); });
+				break;
 			case "hold": case "release": case "press":
 				if (!buttons.Contains(rest)) { Console.WriteLine("Unknown button: " + rest); break; }
 				Input.Hold(rest, words[0] != "release");

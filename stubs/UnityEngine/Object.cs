@@ -90,7 +90,6 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-		public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
 			transform.Hierarchy().Where(t => includeInactive || t.gameObject.activeInHierarchy).SelectMany(t => t.gameObject.components.OfType<T>()).ToArray();
 
@@ -111,7 +110,6 @@ namespace UnityEngine
 		/// <summary>Active objects only, as in Unity.</summary>
 		public static GameObject Find(string name) => StandInHost.Live().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		public static GameObject FindWithTag(string tag) => StandInHost.Live().FirstOrDefault(g => g.tagField == tag && g.activeInHierarchy);
-		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
 	}
 
 	public class Component : Object
@@ -123,7 +121,6 @@ namespace UnityEngine
 		public string tag { get => go.tag; set => go.tag = value; }
 		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
 		public AudioSource audio => GetComponent<AudioSource>();
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
@@ -155,8 +152,6 @@ namespace UnityEngine
 			c.Step();
 			return c;
 		}
-		public void StopAllCoroutines() => StandInHost.coroutines.RemoveAll(c => c.owner == this);
-
 		public void InvokeRepeating(string methodName, float time, float repeatRate) =>
 			StandInHost.invokes.Add(new StandInHost.Invoke { owner = this, method = methodName, next = Time.time + time, rate = repeatRate });
 
@@ -183,8 +178,7 @@ namespace UnityEngine
 		internal bool Ready => frame < Time.frameCount && Time.time >= until;
 	}
 
-	public class YieldInstruction { }
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }

@@ -69,7 +69,6 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public bool isKinematic;
 		public bool useGravity = true;
-		public float mass = 1f;
 		public Vector3 centerOfMass;
 		public Vector3 position => transform.position;
 
@@ -82,7 +81,7 @@ namespace UnityEngine
 			if (isKinematic) return;
 			Vector3 from = explosionPosition - Vector3.up * upwardsModifier, d = transform.position - from;
 			float falloff = explosionRadius > 0 ? 1f - Math.Min(d.magnitude / explosionRadius, 1f) : 1f;
-			velocity += d.normalized * (explosionForce * falloff / mass * Time.fixedDeltaTime);
+			velocity += d.normalized * (explosionForce * falloff * Time.fixedDeltaTime);
 		}
 	}
 

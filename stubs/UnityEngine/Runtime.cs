@@ -15,22 +15,18 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static int frameCount { get; private set; }
 		public static float deltaTime => inFixedStep ? fixedDeltaTime : frameDelta;
 		internal static int FrameRate => Application.targetFrameRate > 0 ? Application.targetFrameRate : 30;
 
-		internal static void Reset() { timeScale = 1f; time = unscaledTime = frameDelta = 0f; frameCount = 0; inFixedStep = false; }
+		internal static void Reset() { timeScale = 1f; time = frameDelta = 0f; frameCount = 0; inFixedStep = false; }
 		internal static void BeginFrame()
 		{
 			frameCount++;
-			unscaledTime += 1f / FrameRate;
 			frameDelta = timeScale / FrameRate;
 			time += frameDelta;
 		}
 	}
-
-	public struct Touch { }
 
 	/// <summary>Input as the host sets it through Hold, Press, SetAxis and the public fields.</summary>
 	public static class Input
@@ -43,7 +39,6 @@ namespace UnityEngine
 		public static string[] joystickNames = new string[0];
 
 		internal static void Reset() { held.Clear(); downFrame.Clear(); axes.Clear(); acceleration = Vector3.zero; touchCount = 0; joystickNames = new string[0]; }
-		internal static void EndFrame() { }
 
 		/// <summary>Host: a button or key held from the next frame on; pressed (down) in that frame.</summary>
 		public static void Hold(string name, bool down)
@@ -56,7 +51,6 @@ namespace UnityEngine
 		public static bool GetButton(string name) => held.Contains(name);
 		public static bool GetButtonDown(string name) => downFrame.TryGetValue(name, out int f) && f == Time.frameCount;
 		public static float GetAxisRaw(string name) => axes.TryGetValue(name, out float v) ? v : 0f;
-		public static float GetAxis(string name) => GetAxisRaw(name);
 		public static bool GetKey(KeyCode key) => GetButton(key.ToString());
 		public static bool GetKeyDown(KeyCode key) => GetButtonDown(key.ToString());
 		public static string[] GetJoystickNames() => joystickNames;
@@ -101,24 +95,21 @@ namespace UnityEngine
 			values.Clear();
 			if (path == null || !File.Exists(path)) return;
 			foreach (string[] p in File.ReadAllLines(path).Select(l => l.Split('\t')).Where(p => p.Length == 3))
-				values[p[0]] = p[1] == "i" ? int.Parse(p[2], CultureInfo.InvariantCulture) : p[1] == "f" ? float.Parse(p[2], CultureInfo.InvariantCulture) : (object)p[2];
+				values[p[0]] = p[1] == "i" ? int.Parse(p[2], CultureInfo.InvariantCulture) : (object)p[2];
 		}
 
 		public static void Save()
 		{
 			if (file == null) return;
-			File.WriteAllLines(file, values.Select(v => v.Key + "\t" + (v.Value is int ? "i" : v.Value is float ? "f" : "s") + "\t"
+			File.WriteAllLines(file, values.Select(v => v.Key + "\t" + (v.Value is int ? "i" : "s") + "\t"
 				+ Convert.ToString(v.Value, CultureInfo.InvariantCulture).Replace('\n', ' ')));
 		}
 
 		static void Set(string key, object value) { values[key] = value; Save(); }
 		public static void SetInt(string key, int value) => Set(key, value);
-		public static void SetFloat(string key, float value) => Set(key, value);
 		public static void SetString(string key, string value) => Set(key, value);
 		public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-		public static float GetFloat(string key, float defaultValue = 0f) => values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
-		public static bool HasKey(string key) => values.ContainsKey(key);
 		public static void DeleteKey(string key) { values.Remove(key); Save(); }
 		public static void DeleteAll() { values.Clear(); Save(); }
 	}

@@ -43,12 +43,12 @@ namespace UnityEngine.UI
 
 	public struct SpriteState
 	{
-		public Sprite highlightedSprite, pressedSprite, disabledSprite;
+		public Sprite highlightedSprite;
 	}
 
 	public struct ColorBlock
 	{
-		public Color normalColor, highlightedColor, pressedColor, disabledColor;
+		public Color normalColor, highlightedColor;
 	}
 
 	public class Selectable : MonoBehaviour
@@ -56,7 +56,7 @@ namespace UnityEngine.UI
 		public bool interactable = true;
 		public Navigation navigation;
 		public SpriteState spriteState;
-		public ColorBlock colors = new ColorBlock { normalColor = Color.white, highlightedColor = new Color(0.96f, 0.96f, 0.96f), pressedColor = new Color(0.78f, 0.78f, 0.78f) };
+		public ColorBlock colors = new ColorBlock { normalColor = Color.white, highlightedColor = new Color(0.96f, 0.96f, 0.96f) };
 	}
 
 	public class Button : Selectable { public UnityEvent onClick = new UnityEvent(); }
