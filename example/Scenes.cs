@@ -123,18 +123,15 @@ s.zobrazGameObject = new GameObject[0];
 		}
 
 		GameObject garage = Panel("Panel Garaz", main.transform);
-		Btn("Button Gas Size", garage.transform, menu.GasSizeZmena);
-		menu.progressGasSize = Img("Progress Gas Size", garage.transform);
-		menu.labelGasSize = Label("Label Gas Size", garage.transform);
-		Btn("Button Rocket", garage.transform, menu.RocketZmena);
-		menu.progressRocket = Img("Progress Rocket", garage.transform);
-		menu.labelRocket = Label("Label Rocket", garage.transform);
-		Btn("Button Jet Power", garage.transform, menu.JetPowerZmena);
-		menu.progressJetPower = Img("Progress Jet Power", garage.transform);
-		menu.labelJetPower = Label("Label Jet Power", garage.transform);
-		Btn("Button Radlice", garage.transform, menu.RadliceZmena);
-		menu.progressRadlice = Img("Progress Radlice", garage.transform);
-		menu.labelRadlice = Label("Label Radlice", garage.transform);
+		(Image, Text) Upgrade(string name, System.Action buy)
+		{
+			Btn("Button " + name, garage.transform, buy);
+			return (Img("Progress " + name, garage.transform), Label("Label " + name, garage.transform));
+		}
+		(menu.progressGasSize, menu.labelGasSize) = Upgrade("Gas Size", menu.GasSizeZmena);
+		(menu.progressRocket, menu.labelRocket) = Upgrade("Rocket", menu.RocketZmena);
+		(menu.progressJetPower, menu.labelJetPower) = Upgrade("Jet Power", menu.JetPowerZmena);
+		(menu.progressRadlice, menu.labelRadlice) = Upgrade("Radlice", menu.RadliceZmena);
 		menu.labelMozky = Label("Label Mozky", garage.transform);
 		Go("Model Palivo", garage.transform).Add<PalivoAnimace>();
 		Btn("Button Video", garage.transform, () => buttons.VideoOdmena(false)).Schovej(s => { s.neniInternet = true; });

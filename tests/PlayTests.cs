@@ -138,29 +138,26 @@ public class PlayTests : Play
 	[Fact]
 	public void AnObstacleEndsTheRunOrWithThePloughTakesOnlyThePlough()
 	{
-		StartLevel();
-		Calm();
-		Place(Prefabs.zabrany[0], 0, 8);
-		Do("wait 1");
+		void HitWith(bool plough, System.Func<GameObject> obstacle)
+		{
+			if (plough) EncryptedPlayerPrefs.SetInt("radlice", 1);
+			StartLevel();
+			Calm();
+			Place(obstacle(), 0, 8);
+			Do("wait 1");
+		}
+		HitWith(false, () => Prefabs.zabrany[0]);
 		Assert.True(Core.engine.konecHry && !Core.autoRB.isKinematic);
 		Assert.Equal("Trabant Rozbity", Core.ovladani.meshFilter.mesh.name);
 		Assert.Contains(StandInHost.ActiveObjects, o => o.name.StartsWith("Vybuch"));
 		Assert.Contains(StandInHost.ActiveObjects, o => o.name == "Zabrana Trosky(Clone)" || o.name == "Zabrana Trosky");
 
-		EncryptedPlayerPrefs.SetInt("radlice", 1);
-		StartLevel();
-		Calm();
-		Place(Prefabs.zabrany[0], 0, 8);
-		Do("wait 1");
+		HitWith(true, () => Prefabs.zabrany[0]);
 		Assert.False(Core.engine.konecHry);
 		Assert.Equal(0, EncryptedPlayerPrefs.GetInt("radlice"));
 		Assert.Null(Core.ovladani.radliceRB.transform.parent);
 
-		EncryptedPlayerPrefs.SetInt("radlice", 1);
-		StartLevel();
-		Calm();
-		Place(Prefabs.mostZriceny[0], 0, 8);
-		Do("wait 1");
+		HitWith(true, () => Prefabs.mostZriceny[0]);
 		Assert.True(Core.engine.konecHry);
 	}
 
