@@ -12,7 +12,7 @@ public static class Program
 	{
 		string scene = "Init";
 		var joysticks = new List<string>();
-		StandInHost.Reset("PlayerPrefs.txt");
+		StandInHost.Reset("PlayerPrefs.txt", Environment.TickCount);
 		for (int i = 0; i < args.Length; i++)
 			switch (args[i])
 			{
