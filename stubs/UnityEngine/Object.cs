@@ -37,10 +37,10 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) => Cloner.Clone(original, null, null);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, position, rotation);
 
-		/// <summary>Live objects of the type, as an array of that type.</summary>
+		/// <summary>Components of the type on active objects, as an array of that type.</summary>
 		public static Object[] FindObjectsOfType(Type type)
 		{
-			var found = StandInHost.Live().SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
+			var found = StandInHost.ActiveObjects.SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
 			var result = (Object[])Array.CreateInstance(type, found.Length);
 			Array.Copy(found, result, found.Length);
 			return result;
