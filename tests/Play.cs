@@ -53,9 +53,9 @@ public abstract class Play : IDisposable
 	}
 
 	/// <summary>A start, then Play of the level from the menu, past the tutorial.</summary>
-	protected void StartLevel(string level = "LEVEL SURVIVE", int grafika = 3, int palivo = 100, Action before = null, Action inLevel = null)
+	protected void StartLevel(string level = "LEVEL SURVIVE", int grafika = 3, int palivo = 100, Action inLevel = null)
 	{
-		Start(before: before);
+		Start();
 		PlayerPrefs.SetInt("tutorialZobrazen", 1);
 		PlayerPrefs.SetInt("grafika", grafika);
 		EncryptedPlayerPrefs.SetInt("palivo", palivo);
@@ -76,9 +76,6 @@ public abstract class Play : IDisposable
 	/// <summary>A prefab of the level put on the road, ahead of the car.</summary>
 	protected static GameObject Place(GameObject prefab, float x, float ahead) =>
 		(GameObject)UnityEngine.Object.Instantiate(prefab, Core.autoTR.position + new Vector3(x, 0, ahead), Quaternion.identity);
-
-	/// <summary>The next start as on a new install.</summary>
-	protected void NewInstall() => File.Delete(prefs);
 
 	protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 	protected static string Text(string name) => Find<UnityEngine.UI.Text>(name).text;
