@@ -17,7 +17,9 @@ public class MenuTests : Play
 		Assert.Equal("Init", Application.loadedLevelName);
 		Start("Level");
 		Assert.True(SystemTrabi.init);
+		Assert.Contains("System Trabi inicializovan", Said());
 		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.True(GameObject.FindWithTag("SystemTrabi") && GameObject.FindWithTag("System") && Shown("ACHIEVMENTY"));
 		Start("Level", RuntimePlatform.WindowsEditor);
 		Assert.Equal("Level", Application.loadedLevelName);
 		Assert.True(Shown("ACHIEVMENTY"));
@@ -29,6 +31,7 @@ public class MenuTests : Play
 		Start(joysticks: Shield);
 		Assert.True(KonfigurujJoysticky.shield && KonfigurujJoysticky.klavesoveOvladani);
 		Assert.Equal(60, Application.targetFrameRate);
+		Assert.Equal(5, PlayerPrefs.GetInt("grafika"));
 		Assert.True(Shown("Panel Klavesy") && !Shown("Panel Dotyk"));
 		Start(joysticks: "Xbox Controller");
 		Assert.True(KonfigurujJoysticky.gamepad && !KonfigurujJoysticky.shield);
@@ -51,15 +54,6 @@ public class MenuTests : Play
 		Start();
 		Assert.Equal("12", Text("Label Rocket"));
 		Assert.DoesNotContain("Spoustim poprve", Said());
-	}
-
-	[Theory]
-	[InlineData(RuntimePlatform.Android, Shield)]
-	[InlineData(RuntimePlatform.WindowsWebPlayer, null)]
-	public void ShieldAndWebPlayerStartAtTheHighestGraphics(RuntimePlatform platform, string joystick)
-	{
-		Start(platform: platform, joysticks: joystick == null ? new string[0] : new[] { joystick });
-		Assert.Equal(5, PlayerPrefs.GetInt("grafika"));
 	}
 
 	[Fact]

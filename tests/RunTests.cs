@@ -1,7 +1,8 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 14, 15 and 17: missions, survival and the end of a run; the start issue's session.</summary>
+/// <summary>Jobs 14, 15, 17 and 18: missions and their achievement, survival and the end of a run; the start issue's session.</summary>
 public class RunTests : Play
 {
 	static Engine Engine => Core.engine;
@@ -21,6 +22,10 @@ public class RunTests : Play
 		Assert.True(Engine.miseSplnena && Engine.konecHry);
 		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("pocetUspesnychMisi"));
 		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("1"));
+		Assert.Equal("1", Text("Text Achievment"));
+		Assert.Contains("Zobraz", Find<Animator>("Panel Achievment").triggers);
+		Assert.Equal("Achievment", GameObject.Find("ACHIEVMENTY").GetComponent<AudioSource>().oneShots.Single().name);
+		Assert.Contains("Ukladam nove splneny achievment 1", Said());
 		Do("wait 0.5");
 		Assert.Equal("<size=60>MISSION COMPLETE!</size>\n15 ZOMBIES KILLED", Text("Text Konec"));
 		Assert.True(Shown("Button Next"));
@@ -28,6 +33,7 @@ public class RunTests : Play
 		Engine.pocetMozku = 15;
 		Do("wait 1");
 		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("pocetUspesnychMisi"));
+		Assert.Contains("Achievment 1 byl jiz splnen drive, neukladam", Said());
 	}
 
 	[Fact]

@@ -8,22 +8,6 @@ public class ServiceTests : Play
 {
 	static string[] Lines(string said, string prefix) => said.Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith(prefix)).ToArray();
 
-	[Fact]
-	public void AWonMissionUnlocksItsAchievementOnceWithPopupAndSounds()
-	{
-		StartLevel("LEVEL 1");
-		Core.engine.pocetMozku = 15;
-		Do("wait 0.5");
-		Assert.Equal("1", Text("Text Achievment"));
-		Assert.Contains("Zobraz", Find<Animator>("Panel Achievment").triggers);
-		Assert.Equal("Achievment", GameObject.Find("ACHIEVMENTY").GetComponent<AudioSource>().oneShots.Single().name);
-		Assert.Contains("Ukladam nove splneny achievment 1", Said());
-		StartLevel("LEVEL 1");
-		Core.engine.pocetMozku = 15;
-		Do("wait 0.5");
-		Assert.Contains("Achievment 1 byl jiz splnen drive, neukladam", Said());
-	}
-
 	[Theory]
 	[InlineData(RuntimePlatform.Android, "CgkIach_level1", "CgkIach_level3")]
 	[InlineData(RuntimePlatform.IPhonePlayer, "ach.level1", "ach.level3")]

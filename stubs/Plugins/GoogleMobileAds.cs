@@ -1,7 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in: no ad network. A banner loads while the host is
 // online and fails offline, raising the plug-in's events, and says when it is shown or hidden.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -18,17 +17,14 @@ namespace GoogleMobileAds.Api
 	public class AdRequest
 	{
 		public const string TestDeviceSimulator = "SIMULATOR";
-		public readonly List<string> TestDevices = new List<string>();
-		public readonly Dictionary<string, string> Extras = new Dictionary<string, string>();
-		public bool? ChildDirected;
 
+		/// <summary>No ad network reads the request's options: the builder takes them and keeps none.</summary>
 		public class Builder
 		{
-			readonly AdRequest request = new AdRequest();
-			public Builder AddTestDevice(string deviceId) { request.TestDevices.Add(deviceId); return this; }
-			public Builder TagForChildDirectedTreatment(bool tag) { request.ChildDirected = tag; return this; }
-			public Builder AddExtra(string key, string value) { request.Extras[key] = value; return this; }
-			public AdRequest Build() => request;
+			public Builder AddTestDevice(string deviceId) => this;
+			public Builder TagForChildDirectedTreatment(bool tag) => this;
+			public Builder AddExtra(string key, string value) => this;
+			public AdRequest Build() => new AdRequest();
 		}
 	}
 

@@ -130,13 +130,11 @@ namespace UnityEngine
 			}
 		}
 
-		internal static readonly List<string> reported = new List<string>();
 		public static LocalUser localUser { get; private set; } = new LocalUser();
-		internal static void Reset() { localUser = new LocalUser(); reported.Clear(); }
+		internal static void Reset() { localUser = new LocalUser(); }
 
 		static void Answer(string what, Action<bool> callback)
 		{
-			reported.Add(what);
 			Console.WriteLine("[Social] " + what);
 			callback(true);
 		}

@@ -92,7 +92,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public const int AllLayers = -1, DefaultRaycastLayers = ~(1 << 2);
+		public const int DefaultRaycastLayers = ~(1 << 2);
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		internal static readonly HashSet<(int, int)> overlaps = new HashSet<(int, int)>();
 
@@ -111,7 +111,7 @@ namespace UnityEngine
 
 		public static bool CheckSphere(Vector3 position, float radius, int layerMask = DefaultRaycastLayers) =>
 			Colliders().Any(c => InSphere(c, position, radius, layerMask));
-		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers) =>
+		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = -1) =>
 			Colliders().Where(c => InSphere(c, position, radius, layerMask)).ToArray();
 
 		internal static void Step()

@@ -32,7 +32,6 @@ namespace UnityEngine.UI
 	public class Image : Graphic
 	{
 		float fill = 1f;
-		public Sprite sprite;
 		public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
 	}
 
@@ -75,7 +74,7 @@ namespace UnityEngine.UI
 	public class Slider : Selectable
 	{
 		float current;
-		public float minValue, maxValue = 1f;
+		public float maxValue = 1f;
 		public bool wholeNumbers;
 		public UnityEvent<float> onValueChanged = new UnityEvent<float>();
 		public float value
@@ -83,7 +82,7 @@ namespace UnityEngine.UI
 			get => current;
 			set
 			{
-				float v = Mathf.Clamp(value, minValue, maxValue);
+				float v = Mathf.Clamp(value, 0f, maxValue);
 				if (wholeNumbers) v = (float)Math.Round(v);
 				if (v == current) return;
 				current = v;
