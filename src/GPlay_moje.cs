@@ -104,9 +104,11 @@ public class GPlay_moje : MonoBehaviour {
 
 		switch (typTabulky) {
 		case "skore":
+			PlayGamesPlatform.Instance.ShowLeaderboardUI(idTabulkySkore[indexTabulky]);
 			print ("Zobrazuji skore");
 			break;
 		case "skoreVsechna":
+			Social.ShowLeaderboardUI();
 			print ("Zobrazuji vsechna skore");
 			break;
 		case "achievmenty":

@@ -44,7 +44,7 @@ public class RuleTests : Play
 	{
 		StartLevel();
 		Reklama ads = Core.engine.reklama;
-		(ads.admob, ads.tapfortap, ads.chartboost, ads.admobAditivne) = (10, 1, 0, true);
+		(ads.admob, ads.tapfortap, ads.chartboost, ads.bezReklamy, ads.admobAditivne) = (10, 1, 0, 0, true);
 		for (int i = 0; i < 20; i++) { ads.vyberReklamuNahodne = true; ads.InitReklamy(); Assert.Equal(Reklama.JakaReklama.TapForTap, ads.jakaReklama); }
 		(ads.tapfortap, ads.jakaReklama, ads.vyberReklamuNahodne) = (0, Reklama.JakaReklama.Chartboost, true);
 		ads.InitReklamy();

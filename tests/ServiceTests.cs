@@ -21,6 +21,18 @@ public class ServiceTests : Play
 	}
 
 	[Fact]
+	public void AnAchievementSentOfflineOrNeverSignedInIsRefused()
+	{
+		EncryptedPlayerPrefs.SetInt("1", 1);
+		Start(offline: true);
+		Assert.Equal(new[] { "[Social] achievement CgkIach_level1 at 100 % refused: offline" }, Lines(Said(), "[Social] achievement"));
+		Start();
+		string said = Said();
+		Assert.Equal(new[] { "[Social] achievement CgkIach_level1 at 100 % refused: not signed in" }, Lines(said, "[Social] achievement"));
+		Assert.Contains("Achievment Android chyba", said);
+	}
+
+	[Fact]
 	public void LaterStartsSignInByThemselvesAndPostEachBestScoreWithinItsMaximumOnce()
 	{
 		Start();
@@ -43,10 +55,11 @@ public class ServiceTests : Play
 		Start(platform: RuntimePlatform.WindowsPlayer);
 		Start(platform: RuntimePlatform.WindowsPlayer);
 		Said();
-		Do("click Button Leaderboard", "wait 0.1", "click Button Achievements", "wait 0.1");
+		Do("click Button Leaderboard", "wait 0.1", "click Button Leaderboard Vsechna", "click Button Achievements", "wait 0.1");
 		string said = Said();
 		Assert.Contains("Nebylo prihlaseno, prihlasuji", said);
-		Assert.Contains("Zobrazuji skore", said);
+		Assert.Contains("[Social] leaderboard CgkIleaderboard_survive shown", said);
+		Assert.Contains("[Social] leaderboard of every table shown", said);
 		Assert.Contains("[Social] achievements shown", said);
 	}
 
@@ -77,7 +90,7 @@ public class ServiceTests : Play
 	void Weights(int admob, int tapfortap, int chartboost, bool beside = false)
 	{
 		Reklama ads = GameObject.FindWithTag("Engine").GetComponent<Reklama>();
-		(ads.admob, ads.tapfortap, ads.chartboost, ads.admobAditivne) = (admob, tapfortap, chartboost, beside);
+		(ads.admob, ads.tapfortap, ads.chartboost, ads.bezReklamy, ads.admobAditivne) = (admob, tapfortap, chartboost, 0, beside);
 	}
 
 	[Fact]

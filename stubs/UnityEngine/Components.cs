@@ -1,8 +1,10 @@
 // Stand-in for Unity's audio, animation, rendering and Social components. There is no renderer,
-// mixer or animation player: each keeps the state the scripts set, and assets are named
-// placeholders. Social is the sign-in service's plain stand-in and says what it got.
+// mixer or animation player: each keeps the state the scripts set (an animator also calls its
+// clips' animation events), and assets are named placeholders.
+// Social is the sign-in service's plain stand-in and says what it got.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -22,13 +24,25 @@ namespace UnityEngine
 
 	public enum AnimatorCullingMode { AlwaysAnimate, CullUpdateTransforms, CullCompletely }
 
+	/// <summary>Keeps the triggers set and the state the last trigger or Play went to. The host gives a
+	/// state's looping clip an animation event: every length seconds in that state the function is
+	/// called on the object's scripts.</summary>
 	public class Animator : Behaviour
 	{
 		public AnimatorCullingMode cullingMode;
 		internal readonly List<string> triggers = new List<string>();
+		internal readonly Dictionary<string, (float length, string function)> clipEvents = new Dictionary<string, (float, string)>();
 		internal string state;
-		public void SetTrigger(string name) => triggers.Add(name);
-		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => state = stateName;
+		float clipTime;
+		public void SetTrigger(string name) { triggers.Add(name); state = name; clipTime = 0; }
+		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { state = stateName; clipTime = 0; }
+
+		internal void Tick()
+		{
+			if (state == null || !clipEvents.TryGetValue(state, out var clip) || (clipTime += Time.deltaTime) < clip.length) return;
+			clipTime -= clip.length;
+			foreach (MonoBehaviour m in go.components.OfType<MonoBehaviour>().ToList()) StandInHost.Send(m, clip.function);
+		}
 	}
 
 	public class Animation : Behaviour
@@ -65,6 +79,8 @@ namespace UnityEngine
 		public static Material skybox;
 		public static Color ambientLight, fogColor;
 		public static bool fog;
+		/// <summary>Each scene load starts from the scene's own settings; the example's scenes set none.</summary>
+		internal static void Reset() { skybox = null; ambientLight = fogColor = default; fog = false; }
 	}
 
 	public static class QualitySettings
@@ -116,7 +132,8 @@ namespace UnityEngine
 
 	public class Canvas : Behaviour { }
 
-	/// <summary>The sign-in service's stand-in: online the sign-in succeeds, offline it fails.</summary>
+	/// <summary>The sign-in service's stand-in: online the sign-in succeeds, offline it fails; scores and
+	/// achievements are taken only while signed in and online.</summary>
 	public static class Social
 	{
 		public class LocalUser
@@ -135,11 +152,13 @@ namespace UnityEngine
 
 		static void Answer(string what, Action<bool> callback)
 		{
-			Console.WriteLine("[Social] " + what);
-			callback(true);
+			bool online = Application.internetReachability != NetworkReachability.NotReachable, taken = online && localUser.authenticated;
+			Console.WriteLine("[Social] " + what + (taken ? "" : online ? " refused: not signed in" : " refused: offline"));
+			callback(taken);
 		}
 		public static void ReportScore(long score, string board, Action<bool> callback) => Answer("score " + score + " to leaderboard " + board, callback);
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) => Answer("achievement " + achievementID + " at " + progress + " %", callback);
 		public static void ShowAchievementsUI() => Console.WriteLine("[Social] achievements shown");
+		public static void ShowLeaderboardUI() => Console.WriteLine("[Social] leaderboard of every table shown");
 	}
 }
