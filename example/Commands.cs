@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// <summary>The player's taps, keys and buttons, typed one command a line (see README).</summary>
 public static class Commands
 {
-	static readonly string[] buttons = { "Jet", "Fire", "Pauza", "Zombie Levy", "Zombie Pravy" };
+	static readonly string[] buttons = { "Jet", "Fire", "Pauza", "Zombie Levy", "Zombie Pravy", "Submit" };
 
 	public static void Run(string line)
 	{
@@ -53,9 +53,10 @@ public static class Commands
 
 	static void Control(string name, Action<Component> act)
 	{
-		Component c = StandInHost.ActiveObjects.Where(g => g.name == name)
-			.Select(g => (Component)g.GetComponent<Selectable>() ?? g.GetComponent<TouchControl>()).FirstOrDefault(x => x != null);
-		if (c == null) Console.WriteLine("No active control named " + name);
+		var all = StandInHost.ActiveObjects.Where(g => g.name == name)
+			.Select(g => (Component)g.GetComponent<Selectable>() ?? g.GetComponent<TouchControl>()).Where(x => x != null).ToList();
+		Component c = all.FirstOrDefault(x => Visible(x.gameObject));
+		if (c == null) Console.WriteLine(all.Count > 0 ? name + " is not on screen" : "No active control named " + name);
 		else if (c is Selectable s && !s.interactable) Console.WriteLine(name + " is not interactable");
 		else act(c);
 	}
@@ -70,15 +71,27 @@ public static class Commands
 		else Console.WriteLine(c.name + " is not tapped");
 	}
 
-	/// <summary>The loaded scene, the panels and lights on screen, every active text, and in play what lies on
-	/// the road ahead of the car.</summary>
+	/// <summary>The loaded scene; the panels, lights, lit buttons and arrows on screen; every active text; the
+	/// bars with their fill; the sounds played once since the last screen; in play the graphics settings,
+	/// the car and what lies on the road ahead.</summary>
 	static void Screen()
 	{
 		Console.WriteLine("== scene " + Application.loadedLevelName);
 		var shown = StandInHost.ActiveObjects.Where(Visible).ToList();
-		Console.WriteLine("on screen: " + string.Join(", ", shown.Where(g => g.name.StartsWith("Panel ") || g.name.StartsWith("Splash") || g.name == "Fuel Kontrolka").Select(g => g.name)));
+		Console.WriteLine("on screen: " + string.Join(", ", shown.Where(g => g.name.StartsWith("Panel ") || g.name.StartsWith("Splash") || g.name == "Fuel Kontrolka"
+			|| g.GetComponent<RawImage>() is RawImage r && r.enabled || g.GetComponent<Button>() && g.GetComponent<Image>() is Image i && i.enabled).Select(g => g.name)));
 		foreach (Text t in shown.Select(g => g.GetComponent<Text>()).Where(t => t != null && t.enabled && t.text != ""))
 			Console.WriteLine("  " + t.name + ": " + t.text.Replace("\n", " | "));
+		var bars = shown.Where(g => g.name.Contains("Progress") && g.GetComponent<Image>() is Image i && i.enabled).Select(g => g.name + " " + Math.Round(g.GetComponent<Image>().fillAmount * 100) + " %")
+			.Concat(shown.Where(g => g.name == "Fuel Rucicka").Select(g => "Fuel " + Math.Round(g.transform.eulerAngles.z > 180 ? 360 - g.transform.eulerAngles.z : -g.transform.eulerAngles.z) + " %")).ToList();
+		if (bars.Count > 0) Console.WriteLine("bars: " + string.Join(", ", bars));
+		var sources = StandInHost.ActiveObjects.Select(g => g.GetComponent<AudioSource>()).Where(a => a != null).ToList();
+		if (sources.Any(a => a.oneShots.Count > 0)) Console.WriteLine("heard: " + string.Join(", ", sources.SelectMany(a => a.oneShots).Select(c => c.name)));
+		sources.ForEach(a => a.oneShots.Clear());
+		Engine engine = GameObject.FindWithTag("Engine")?.GetComponent<Engine>();
+		if (engine != null)
+			Console.WriteLine("graphics: view " + engine.dohled + ", quality " + QualitySettings.GetQualityLevel() + ", shadows " + engine.hlavniSvetlo.shadows + ", post effects "
+				+ OnOff(Camera.main.GetComponent<Fisheye>().enabled) + ", car lights " + OnOff(engine.svetlaTrabika[0].activeSelf) + ", fog " + OnOff(RenderSettings.fog));
 		GameObject car = GameObject.FindWithTag("Player");
 		if (car != null)
 			Console.WriteLine("car: x " + Math.Round(car.transform.position.x, 1) + ", ahead: " + string.Join("; ", StandInHost.ActiveObjects
@@ -89,13 +102,16 @@ public static class Commands
 		if (selected != null) Console.WriteLine("selected: " + selected.name);
 	}
 
-	/// <summary>A panel whose animator shrank it ("Zmensi"), or that waits for "Zvetsi", is not seen.</summary>
+	static string OnOff(bool on) => on ? "on" : "off";
+
+	/// <summary>A panel whose animator shrank it ("Zmensi"), or that waits for "Zvetsi", or under a disabled
+	/// Canvas, is not seen.</summary>
 	static bool Visible(GameObject g)
 	{
 		for (Transform t = g.transform; t != null; t = t.parent)
 		{
 			Animator a = t.GetComponent<Animator>();
-			if (a != null && (a.state == "Zmensi" || a.state == null && t.name == "Panel Konec")) return false;
+			if (a != null && (a.state == "Zmensi" || a.state == null && t.name == "Panel Konec") || t.GetComponent<Canvas>() is Canvas c && !c.enabled) return false;
 		}
 		return true;
 	}

@@ -11,7 +11,7 @@ static class LevelScene
 		GameObject engineObject = Go("Engine", null, true, "Engine");
 		Core core = engineObject.Add<Core>();
 		Engine engine = core.engine = engineObject.Add<Engine>();
-		Reklama reklama = engine.reklama = engineObject.Add<Reklama>(r => { r.tapForTapAdView = true; r.tapForInterstitial = true; r.pozice = Reklama.Pozice.Dole; r.chartboostJednou = true; });
+		Reklama reklama = engine.reklama = engineObject.Add<Reklama>(r => { r.bezReklamy = 10; r.tapForTapAdView = true; r.tapForInterstitial = true; r.pozice = Reklama.Pozice.Dole; r.chartboostJednou = true; });
 		engineObject.Add<GUIZmenVybrane>();
 		core.objektyZasobnik = Prefabs(engineObject.Add<ObjektyZasobnik>(), engine);
 		IngameUI ui = core.ingameui = engineObject.Add<IngameUI>();
@@ -53,10 +53,10 @@ static class LevelScene
 		o.praveKoloZadni = Go("Prave Kolo Zadni", t, new Vector3(0.8f, 0.3f, -1.3f)).transform;
 		o.centerOfMass = Go("Center Of Mass", t, new Vector3(0, 0.4f, 0)).transform;
 		o.zombikNaAute = Go("Zombik Na Aute", t, new Vector3(0, 1.5f, 0)).transform;
-		GameObject plough = Go("Radlice", t, new Vector3(0, 0.4f, 2.3f));
+		GameObject plough = Go("Radlice", t, new Vector3(0, 0.4f, 4f));
 		plough.tag = "Radlice";
 		o.radliceRB = plough.Add<Rigidbody>(r => r.isKinematic = true);
-		plough.Add<BoxCollider>(c => c.size = new Vector3(1.8f, 0.6f, 0.6f));
+		plough.Add<BoxCollider>(c => c.size = new Vector3(1.8f, 0.6f, 4f));
 		GameObject jet = Go("Zvuk Trysek", t);
 		jet.Add<AudioSource>(a => { a.clip = new AudioClip("Trysky"); a.volume = 0; });
 		o.zvukTrysek = jet.Add<AktivujZvukTrysek>();
@@ -118,7 +118,13 @@ static class LevelScene
 		GameObject pause = ui.panelPauza = Panel("Panel Pauza", c, false);
 		ui.pauzaButton = Btn("Button Pauza", ingame.transform, () => { engine.Pauza(); pause.SetActive(true); });
 		ui.odpauzujButton = Btn("Button Odpauzuj", pause.transform, () => { engine.Pauza(); pause.SetActive(false); });
-		ui.konecHryButton = Btn("Button Konec Hry", pause.transform, engine.KonecHry);
+		ui.konecHryButton = Btn("Button Konec Hry", pause.transform, () =>
+		{
+			pause.SetActive(false);
+			ingame.GetComponent<Animator>().Play("Zmensi");
+			ui.panelKonec.GetComponent<Animator>().Play("Zvetsi");
+			engine.KonecHry();
+		});
 		Btn("Button Restart Pauza", pause.transform, engine.RestartLevelu);
 		Btn("Button Menu Pauza", pause.transform, engine.DoMenu);
 
@@ -189,7 +195,7 @@ static class LevelScene
 
 	static void Spawners(Transform level, bool all)
 	{
-		Go("Cesta", level).Add<Cesta_LevelObjekt>();
+		Go("Cesta", level).Add<Cesta_LevelObjekt>(c => { c.pletivoStranaCasHraniMax = 30; c.pletivoCeleCasHraniMin = 30; });
 		Go("Zombie", level).Add<Zombie_LevelObjekt>();
 		Go("Zombie Parici", level).Add<Zombie_LevelObjekt>(z => { z.typZombika = Zombie.TypZombika.Parici; z.casHraniMin = 15; z.zMin = 30; z.zMax = 50; });
 		Go("Palivo", level).Add<Palivo_LevelObjekt>(p => p.sanceNaVytvoreniMin = 0.6f);
@@ -330,7 +336,7 @@ static class LevelScene
 		zombie.pocetBodu = 10;
 		zombie.tr = z.transform;
 		zombie.au = z.Add<AudioSource>();
-		zombie.zombieAnimator = z.Add<Animator>();
+		zombie.zombieAnimator = z.Add<Animator>(a => a.clipEvents["Zastaveni"] = (1f, "ZvukRana"));
 		zombie.triggerChodiciho = z.Add<CapsuleCollider>(c => { c.isTrigger = true; c.enabled = false; c.center = new Vector3(0, 1, 0); });
 		zombie.zombieNormal = Clips("Zombie Vrceni");
 		zombie.zombieSmrt = Clips("Zombie Smrt 1", "Zombie Smrt 2");

@@ -20,6 +20,7 @@ public static class Program
 				case "--platform": Application.platform = Enum.Parse<RuntimePlatform>(args[++i]); break;
 				case "--offline": Application.internetReachability = NetworkReachability.NotReachable; break;
 				case "--joystick": joysticks.Add(args[++i]); break;
+				case "--no-everyplay": Everyplay.unsupported = true; break;
 			}
 		Input.joystickNames = joysticks.ToArray();
 		Scenes.Register();

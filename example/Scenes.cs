@@ -57,6 +57,8 @@ public static class Scenes
 		{
 			k.inputModul = input;
 			k.najdiSelectable = true;
+			k.klavesoveOvladaniProDesktop = true;
+			k.vypniHoverProDesktop = true;
 			k.schovaneSelectable = new Selectable[0];
 			k.dotykovyPanel = touchPanel;
 			k.klavesovyPanel = keyPanel;
@@ -93,8 +95,7 @@ public static class Scenes
 
 		Button survive = Btn("Button Play Survive", main.transform, () => menu.Play("LEVEL SURVIVE"));
 		survive.gameObject.Add<GUINastavVybrane>();
-		survive.gameObject.Add<GUIPredelejNavigaci>(n => { n.kdyzJeJedna = true; n.kdyzJeJednaPromenna = "tutorialZobrazen"; n.onDown = survive; });
-		Btn("Button Hrat", keys.transform, () => buttons.VolejFunkciTlacitka(survive));
+		Button play = Btn("Button Hrat", keys.transform, () => buttons.VolejFunkciTlacitka(survive));
 
 		GameObject levels = Panel("Panel Levely", main.transform);
 		ScrollRect scroll = levels.Add<ScrollRect>();
@@ -113,7 +114,6 @@ s.zobrazGameObject = new GameObject[0];
 					s.schovejKdyzNeniJednaPromenna = i.ToString();
 				});
 		}
-		levelButtons[0].gameObject.Add<GUIPredelejNavigaci>(n => { n.kdyzJeSchovany = true; n.guiSchovejKdyz = hidden[1]; n.onUp = survive; n.onDown = survive; });
 		levels.Add<GUIKlavesoveOvladaniScrollRect>();
 		for (int i = 0; i < 2; i++)
 		{
@@ -163,7 +163,17 @@ s.zobrazGameObject = new GameObject[0];
 		Button quit = Btn("Button Quit", main.transform, menu.QuitMenu).Schovej(s => { s.zobrazGameObject = new[] { web }; s.jeToWebPlayer = true; });
 		Label("Text Tip", main.transform, "TIP: THE TUTORIAL COMES FIRST").Schovej(s => { s.schovejKdyzJeJedna = true; s.schovejKdyzJeJednaPromenna = "tutorialZobrazen"; });
 		Label("Text Diky", main.transform, "THANKS FOR RATING!").Schovej(s => { s.schovejKdyzNeniJedna = true; s.schovejKdyzNeniJednaPromenna = "rateZobrazen"; });
-		quit.gameObject.Add<GUIPredelejNavigaci>(n => { n.kdyzMamKlavesoveOvladani = true; n.onUp = survive; n.onDown = survive; });
+		// Explicit navigation, as set in the inspector, and where it is rewritten.
+		Nav(survive, quit, levelButtons[0]);
+		Nav(levelButtons[0], survive, levelButtons[1]);
+		levelButtons[0].gameObject.Add<GUIPredelejNavigaci>(n => { n.kdyzJeSchovany = true; n.guiSchovejKdyz = hidden[1]; n.onUp = survive; n.onDown = quit; });
+		Nav(levelButtons[1], levelButtons[0], quit);
+		levelButtons[1].gameObject.Add<GUIPredelejNavigaci>(n => { n.kdyzJeJedna = true; n.encryptedPlayerPrefs = true; n.kdyzJeJednaPromenna = "2"; n.onUp = levelButtons[0]; n.onDown = levelButtons[2]; });
+		Nav(levelButtons[2], levelButtons[1], quit);
+		Nav(quit, levelButtons[0], survive);
+		quit.gameObject.Add<GUIPredelejNavigaci>(n => { n.kdyzMamKlavesoveOvladani = true; n.onUp = play; n.onDown = survive; });
+		Nav(play, survive, quit);
+		play.gameObject.Add<GUIPredelejNavigaci>(n => { n.kdyzJeJedna = true; n.kdyzJeJednaPromenna = "tutorialZobrazen"; n.onUp = survive; n.onDown = levelButtons[0]; });
 		GameObject news = Label("Text Novinka", main.transform, "NEW: THREE MISSIONS!").gameObject;
 		news.Add<GUIZobrazJednou>(z => z.jmenoPlayerPrefs = "novinkaZobrazena");
 		news.Add<GUIAnimace>();
@@ -196,6 +206,8 @@ s.zobrazGameObject = new GameObject[0];
 		sounds = null;
 	}
 
+	static void Nav(Selectable s, Selectable up, Selectable down) => s.navigation = new Navigation { selectOnUp = up, selectOnDown = down };
+
 	static void Tutorial()
 	{
 		Events(null, null);
@@ -203,7 +215,7 @@ s.zobrazGameObject = new GameObject[0];
 		SpustHru start = Go("SpustHru").Add<SpustHru>();
 		GameObject slides = Panel("Panel Tutorial", canvas.transform);
 		Label("Text Tutorial", slides.transform, "RUN ZOMBIES OVER, JUMP WITH THE JET, SHOOT ROCKETS AT OBSTACLES");
-		Btn("Button Dalsi", slides.transform, () => { slides.SetActive(false); start.PosledniObrazovka(); });
+		Btn("Button Dalsi", slides.transform, () => { slides.SetActive(false); start.PosledniObrazovka(); }).gameObject.Add<GUINastavVybrane>();
 		foreach (string kind in new[] { "Gamepad", "Desktop", "Touch" })
 		{
 			GameObject panel = Panel("Panel " + kind, canvas.transform, false);

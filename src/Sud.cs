@@ -42,7 +42,7 @@ public class Sud : MonoBehaviour {
             if(collision.gameObject.tag == "Player" && core.engine.konecHry == false)
             {
                 //jakysplash
-                StartCoroutine(core.ingameui.ZobrazSplash(core.ingameui.splasheZeSudu, 2));
+                core.ingameui.StartCoroutine(core.ingameui.ZobrazSplash(core.ingameui.splasheZeSudu, 2));
 
                 if (core.engine.nastaveniExtraCastice == true)
                 {

@@ -151,16 +151,16 @@ public class Zombie : MonoBehaviour {
     {
         if(other.tag=="Player")
         {
-            ZabijZombika();
-
             if (zapocitano == false && core.engine.konecHry==false)
             {
                 //zobraz ijakysplash
                 if (Random.value >= 0.95f)
                 {
-                    StartCoroutine(core.ingameui.ZobrazSplash(core.ingameui.splashe, 1));
+                    core.ingameui.StartCoroutine(core.ingameui.ZobrazSplash(core.ingameui.splashe, 1));
                 }
             }
+
+            ZabijZombika();
         }
         else
         if(other.tag=="Prekazka")

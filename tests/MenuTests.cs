@@ -38,6 +38,24 @@ public class MenuTests : Play
 		Start();
 		Assert.True(KonfigurujJoysticky.dotykoveOvladani && !KonfigurujJoysticky.klavesoveOvladani);
 		Assert.True(Shown("Panel Dotyk") && !Shown("Panel Klavesy"));
+		Start(platform: RuntimePlatform.WindowsPlayer);
+		Assert.True(Shown("Panel Klavesy") && !Shown("Panel Dotyk"));
+	}
+
+	[Fact]
+	public void AGamepadMovesTheSelectionAlongItsNavigationAndSubmitPressesButTouchDoesNot()
+	{
+		Start(joysticks: "Xbox Controller");
+		Do("axis Vertical -1", "wait 0.1", "axis Vertical 0", "wait 0.1");
+		Assert.Equal("Button Level 1", Selected);
+		Do("axis Vertical -1", "wait 0.2", "axis Vertical 0", "wait 0.1", "axis Vertical 1", "wait 0.1");
+		Assert.Equal("Button Hrat", Selected);
+		Do("axis Vertical 0", "wait 0.1", "axis Vertical -1", "wait 0.1", "axis Vertical 0", "press Submit");
+		Assert.True(Shown("Panel Quit"));
+		Start();
+		Do("axis Vertical -1", "wait 0.1", "press Submit");
+		Assert.Equal("Button Play Survive", Selected);
+		Assert.False(Shown("Panel Quit"));
 	}
 
 	[Fact]
@@ -229,17 +247,15 @@ public class MenuTests : Play
 	public void NavigationIsRewrittenUnderEachCondition()
 	{
 		Start();
-		Assert.Null(Find<Button>("Button Quit").navigation.selectOnUp);
-		Assert.Null(Find<Button>("Button Play Survive").navigation.selectOnDown);
-		Button survive = Find<Button>("Button Play Survive");
-		Assert.Equal(survive, Find<Button>("Button Level 1").navigation.selectOnUp);
+		Do("wait 0.2");
+		string Down(string name) => Find<Button>(name).navigation.selectOnDown.name;
+		Assert.Equal(("Button Quit", "Button Level 1"), (Down("Button Level 1"), Find<Button>("Button Quit").navigation.selectOnUp.name));
 		PlayerPrefs.SetInt("tutorialZobrazen", 1);
 		EncryptedPlayerPrefs.SetInt("1", 1);
+		EncryptedPlayerPrefs.SetInt("2", 1);
 		Start(joysticks: "Xbox Controller");
-		survive = Find<Button>("Button Play Survive");
-		Assert.Equal(survive, Find<Button>("Button Quit").navigation.selectOnUp);
-		Assert.Equal(survive, survive.navigation.selectOnDown);
-		Assert.Null(Find<Button>("Button Level 1").navigation.selectOnUp);
+		Assert.Equal(("Button Level 2", "Button Level 3", "Button Level 1"), (Down("Button Level 1"), Down("Button Level 2"), Down("Button Hrat")));
+		Assert.Equal("Button Hrat", Find<Button>("Button Quit").navigation.selectOnUp.name);
 	}
 
 	[Fact]

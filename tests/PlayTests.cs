@@ -8,6 +8,9 @@ public class PlayTests : Play
 {
 	static ObjektyZasobnik Prefabs => Core.objektyZasobnik;
 
+	/// <summary>Randomness that always rolls high: a Random.value of 0.99.</summary>
+	class High : System.Random { public override double NextDouble() => 0.99; }
+
 	[Fact]
 	public void GraphicsLevelsFromTheSliderSetUpTheLevel()
 	{
@@ -103,7 +106,33 @@ public class PlayTests : Play
 		var panels = StandInHost.ActiveObjects.Where(o => o.name.StartsWith("Cesta") && o.transform.parent == null).Select(o => o.transform.position.z).OrderBy(z => z).ToList();
 		Assert.All(panels.Zip(panels.Skip(1)), p => Assert.Equal(10, p.Second - p.First, 1));
 		Assert.True(panels.Last() >= car + 2 * Core.engine.dohled && panels.First() >= car - 45);
-		Assert.Contains(StandInHost.ActiveObjects, o => o.name.StartsWith("Cesta Pletivo"));
+		Assert.Contains(StandInHost.ActiveObjects, o => o.name.StartsWith("Cesta Pletivo Strana"));
+		Core.engine.casHrani = 31;
+		Do("wait 10");
+		Assert.Contains(StandInHost.ActiveObjects, o => o.name == "Cesta Pletivo Cele");
+	}
+
+	[Fact]
+	public void AtFullJetTheCarClearsTheBrokenBridge()
+	{
+		StartLevel();
+		Calm();
+		Do("hold Jet", "wait 1.5");
+		Object.Instantiate(Prefabs.mostZriceny[0], new Vector3(0, 0, Core.autoTR.position.z + 8), Quaternion.identity);
+		Do("wait 1");
+		Assert.False(Core.engine.konecHry);
+	}
+
+	[Fact]
+	public void AStandingZombieBangsOnWhatStopsIt()
+	{
+		StartLevel();
+		Calm();
+		Zombie zombie = Place(Prefabs.zombie[0], 0, 60).GetComponent<Zombie>();
+		Place(Prefabs.zabrany[0], 0, 61.5f);
+		Do("wait 2");
+		Assert.Contains("Zastavuji zombika", Said());
+		Assert.Contains(zombie.au.oneShots, c => c.name == "Bouchani");
 	}
 
 	[Fact]
@@ -126,7 +155,10 @@ public class PlayTests : Play
 		StartLevel();
 		Calm();
 		Zombie zombie = Place(Prefabs.zombie[0], 0, 8).GetComponent<Zombie>();
-		Do("wait 1");
+		UnityEngine.Random.rng = new High();
+		Do("wait 0.5");
+		Assert.Contains(Core.ingameui.splashe, s => s.activeSelf);
+		Do("wait 0.5");
 		Assert.True(zombie.zapocitano);
 		Assert.Equal((1, 10), (Core.engine.pocetMozku, Core.engine.score));
 		Assert.True(zombie.krev.activeSelf && !zombie.ragdollObjekty[0].isKinematic && zombie.ragdollCollidery[0].enabled && !zombie.zombieAnimator.enabled);
@@ -156,6 +188,16 @@ public class PlayTests : Play
 		Assert.False(Core.engine.konecHry);
 		Assert.Equal(0, EncryptedPlayerPrefs.GetInt("radlice"));
 		Assert.Null(Core.ovladani.radliceRB.transform.parent);
+		foreach (float ahead in new[] { 40f, 41f, 42f, 43f })
+		{
+			EncryptedPlayerPrefs.SetInt("radlice", 1);
+			StartLevel();
+			Calm();
+			Core.ovladani.zakladniRychlost = 450;
+			Place(Prefabs.zabrany[0], 0, ahead);
+			Do("wait 1");
+			Assert.False(Core.engine.konecHry, ahead + " " + Said());
+		}
 
 		HitWith(true, () => Prefabs.mostZriceny[0]);
 		Assert.True(Core.engine.konecHry);
@@ -172,6 +214,9 @@ public class PlayTests : Play
 		Assert.False(Core.engine.konecHry);
 		Assert.True(barrel.splash.activeSelf);
 		Assert.Contains(Core.ingameui.splasheZeSudu, s => s.activeSelf);
+		Object.Destroy(barrel.gameObject);
+		Do("wait 1.5");
+		Assert.DoesNotContain(Core.ingameui.splasheZeSudu, s => s.activeSelf);
 		Core.ovladani.palivo = 50;
 		Place(Prefabs.palivo, 0, 8);
 		Do("wait 1");

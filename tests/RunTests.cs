@@ -113,6 +113,29 @@ public class RunTests : Play
 	}
 
 	[Fact]
+	public void EndingTheRunFromThePausePanelShowsTheEndPanel()
+	{
+		StartLevel();
+		Calm();
+		Do("click Button Pauza", "click Button Konec Hry", "wait 0.5");
+		Assert.True(Engine.konecHry && !Shown("Panel Pauza"));
+		Assert.Equal("Zvetsi", Find<Animator>("Panel Konec").state);
+		Do("click Button Menu", "wait 1");
+		Assert.Equal("Menu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void EachLevelLoadStartsFromTheScenesOwnFog()
+	{
+		StartLevel("LEVEL 2");
+		Assert.True(RenderSettings.fog);
+		Do("click Button Pauza", "click Button Menu Pauza", "wait 1");
+		Find<Menu>("Menu").Play("LEVEL 1");
+		Do("wait 1");
+		Assert.False(RenderSettings.fog);
+	}
+
+	[Fact]
 	public void AnEmptyTankEndsTheRunWithoutTheCrashPanel()
 	{
 		StartLevel();

@@ -98,8 +98,11 @@ namespace UnityEngine
 
 		static List<Collider> Colliders() => StandInHost.ActiveObjects.SelectMany(g => g.components.OfType<Collider>()).Where(c => c.Live).ToList();
 
+		/// <summary>Boxes overlap, as in Unity, only where they pass into each other: faces that touch (to
+		/// within float rounding, a thousandth) do not.</summary>
 		static bool Touch((Vector3 min, Vector3 max) a, (Vector3 min, Vector3 max) b) =>
-			a.min.x <= b.max.x && b.min.x <= a.max.x && a.min.y <= b.max.y && b.min.y <= a.max.y && a.min.z <= b.max.z && b.min.z <= a.max.z;
+			Inside(a.min.x, b.max.x) && Inside(b.min.x, a.max.x) && Inside(a.min.y, b.max.y) && Inside(b.min.y, a.max.y) && Inside(a.min.z, b.max.z) && Inside(b.min.z, a.max.z);
+		static bool Inside(float min, float max) => min < max - 0.001f;
 
 		static bool InSphere(Collider c, Vector3 p, float r, int mask)
 		{

@@ -100,6 +100,8 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.EventSystems
 {
+	using UnityEngine.UI;
+
 	public class BaseEventData
 	{
 		public BaseEventData(EventSystem eventSystem) { }
@@ -117,5 +119,31 @@ namespace UnityEngine.EventSystems
 		public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
 	}
 
-	public class StandaloneInputModule : MonoBehaviour { public bool allowActivationOnMobileDevice; }
+	/// <summary>Active off mobile platforms, and on them only with allowActivationOnMobileDevice: a new push
+	/// of Horizontal or Vertical moves the selection along the selected control's navigation to an
+	/// active, interactable control; Submit presses the selected control.</summary>
+	public class StandaloneInputModule : MonoBehaviour
+	{
+		public bool allowActivationOnMobileDevice;
+		float lastHorizontal, lastVertical;
+
+		void Update()
+		{
+			float x = Input.GetAxisRaw("Horizontal"), y = Input.GetAxisRaw("Vertical");
+			bool mobile = Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.WP8Player;
+			Selectable selected = EventSystem.current?.currentSelectedGameObject?.GetComponent<Selectable>();
+			if ((allowActivationOnMobileDevice || !mobile) && selected != null)
+			{
+				if (Input.GetButtonDown("Submit"))
+					if (selected is Button b) b.onClick.Invoke();
+					else if (selected is Toggle t) t.isOn = !t.isOn;
+				Navigation n = selected.navigation;
+				Selectable next = y != 0 && lastVertical == 0 ? (y > 0 ? n.selectOnUp : n.selectOnDown)
+					: x != 0 && lastHorizontal == 0 ? (x > 0 ? n.selectOnRight : n.selectOnLeft) : null;
+				if (next != null && next.gameObject.activeInHierarchy && next.interactable) EventSystem.current.SetSelectedGameObject(next.gameObject);
+			}
+			lastHorizontal = x;
+			lastVertical = y;
+		}
+	}
 }
