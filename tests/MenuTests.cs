@@ -203,17 +203,18 @@ public class MenuTests : Play
 	public void FirstPlayGoesThroughTheTutorialLaterOnesStraightToTheChosenLevel()
 	{
 		Start();
-		Do("click Button Play Survive", "wait 1");
+		Find<Menu>("Menu").Play("LEVEL 2");
+		Do("wait 1");
 		Assert.Equal("Tutorial", Application.loadedLevelName);
 		Do("click Button Dalsi", "click Button Start Touch", "wait 1");
 		Assert.Equal("Level", Application.loadedLevelName);
-		Assert.True(Shown("LEVEL SURVIVE") && !Shown("LEVEL 1"));
-		Assert.True(Core.engine.survive);
-		Assert.Equal("Obloha Den", RenderSettings.skybox.name);
+		Assert.True(Shown("LEVEL 2") && !Shown("LEVEL 1"));
+		Assert.True(RenderSettings.fog);
+		Assert.Equal("Obloha Noc", RenderSettings.skybox.name);
 		Do("click Button Pauza", "click Button Menu Pauza", "wait 1", "click Button Level 1", "wait 1");
 		Assert.Equal("Level", Application.loadedLevelName);
-		Assert.True(Shown("LEVEL 1") && !Shown("LEVEL SURVIVE"));
-		Assert.False(Core.engine.survive);
+		Assert.True(Shown("LEVEL 1") && !Shown("LEVEL 2"));
+		Assert.False(RenderSettings.fog);
 		Assert.Equal(60, Core.ovladani.zakladniRychlost);
 		Assert.Equal(0.02f, Core.ovladani.zrychlovani);
 	}

@@ -125,17 +125,6 @@ public class RunTests : Play
 	}
 
 	[Fact]
-	public void EachLevelLoadStartsFromTheScenesOwnFog()
-	{
-		StartLevel("LEVEL 2");
-		Assert.True(RenderSettings.fog);
-		Do("click Button Pauza", "click Button Menu Pauza", "wait 1");
-		Find<Menu>("Menu").Play("LEVEL 1");
-		Do("wait 1");
-		Assert.False(RenderSettings.fog);
-	}
-
-	[Fact]
 	public void AnEmptyTankEndsTheRunWithoutTheCrashPanel()
 	{
 		StartLevel();

@@ -31,7 +31,7 @@ namespace UnityEngine
 	{
 		public AnimatorCullingMode cullingMode;
 		internal readonly List<string> triggers = new List<string>();
-		internal readonly Dictionary<string, (float length, string function)> clipEvents = new Dictionary<string, (float, string)>();
+		internal Dictionary<string, (float length, string function)> clipEvents = new Dictionary<string, (float, string)>();
 		internal string state;
 		float clipTime;
 		public void SetTrigger(string name) { triggers.Add(name); state = name; clipTime = 0; }

@@ -228,14 +228,14 @@ namespace UnityEngine
 			return go.transform;
 		}
 
-		/// <summary>Scripts keep their public fields, as Unity serializes them;
-		/// engine components keep all their state.</summary>
+		/// <summary>Scripts keep their public fields, as Unity serializes them; engine components keep all
+		/// their state but their own lists (readonly fields), which each copy starts empty.</summary>
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
 			bool engine = from.GetType().Assembly == typeof(Object).Assembly;
 			for (Type t = from.GetType(); t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (engine || f.IsPublic)
+					if (!f.IsInitOnly && (engine || f.IsPublic))
 						f.SetValue(to, Remap(f.GetValue(from), map));
 			if (from is Behaviour b) ((Behaviour)to).enabled = b.enabled;
 		}

@@ -120,7 +120,7 @@ namespace UnityEngine.EventSystems
 	}
 
 	/// <summary>Active off mobile platforms, and on them only with allowActivationOnMobileDevice: a new push
-	/// of Horizontal or Vertical moves the selection along the selected control's navigation to an
+	/// of Horizontal or Vertical (from rest or the other way) moves the selection along the selected control's navigation to an
 	/// active, interactable control; Submit presses the selected control.</summary>
 	public class StandaloneInputModule : MonoBehaviour
 	{
@@ -138,8 +138,8 @@ namespace UnityEngine.EventSystems
 					if (selected is Button b) b.onClick.Invoke();
 					else if (selected is Toggle t) t.isOn = !t.isOn;
 				Navigation n = selected.navigation;
-				Selectable next = y != 0 && lastVertical == 0 ? (y > 0 ? n.selectOnUp : n.selectOnDown)
-					: x != 0 && lastHorizontal == 0 ? (x > 0 ? n.selectOnRight : n.selectOnLeft) : null;
+				Selectable next = y != 0 && Math.Sign(y) != Math.Sign(lastVertical) ? (y > 0 ? n.selectOnUp : n.selectOnDown)
+					: x != 0 && Math.Sign(x) != Math.Sign(lastHorizontal) ? (x > 0 ? n.selectOnRight : n.selectOnLeft) : null;
 				if (next != null && next.gameObject.activeInHierarchy && next.interactable) EventSystem.current.SetSelectedGameObject(next.gameObject);
 			}
 			lastHorizontal = x;
