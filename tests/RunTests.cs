@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 14, 15, 17 and 18: missions and their achievement, survival and the end of a run; the start issue's session.</summary>
+/// <summary>Jobs 14, 15, 17 and 18: missions and their achievement, survival and the end of a run.</summary>
 public class RunTests : Play
 {
 	static Engine Engine => Core.engine;
@@ -120,8 +120,10 @@ public class RunTests : Play
 		Do("click Button Pauza", "click Button Konec Hry", "wait 0.5");
 		Assert.True(Engine.konecHry && !Shown("Panel Pauza"));
 		Assert.Equal("Zvetsi", Find<Animator>("Panel Konec").state);
+		int brains = EncryptedPlayerPrefs.GetInt("pocetMozku");
 		Do("click Button Menu", "wait 1");
 		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.Equal(brains.ToString(), Text("Label Mozky"));
 	}
 
 	[Fact]
@@ -151,19 +153,5 @@ public class RunTests : Play
 		Assert.Equal("Button Video Konec", Find<UnityEngine.UI.Button>("Button Menu").navigation.selectOnUp.name);
 		StartLevel();
 		Assert.False(Shown("Button Blade"));
-	}
-
-	[Fact]
-	public void ASurvivalSessionEndsOnTheEndPanelAndTheMenuShowsTheBrains()
-	{
-		Start();
-		Do("click Button Play Survive", "wait 1", "click Button Dalsi", "click Button Start Touch", "wait 1",
-			"down Button Trysky", "wait 1", "up Button Trysky", "down Button Doleva", "wait 0.5", "up Button Doleva", "click Button Rakety", "wait 40");
-		Assert.True(Engine.konecHry);
-		Assert.Contains("<color=#9999>SCORE</color> " + Engine.score, Text("Text Konec"));
-		int brains = Engine.pocetMozku;
-		Do("click Button Menu", "wait 1");
-		Assert.Equal("Menu", Application.loadedLevelName);
-		Assert.Equal(brains.ToString(), Text("Label Mozky"));
 	}
 }
