@@ -280,7 +280,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void HighlightsAreOffWithoutAGamepad()
+	public void HighlightsAreOffWithoutAGamepadOrOnADesktop()
 	{
 		Start();
 		ColorBlock colors = Find<Button>("Button Quit").colors;
@@ -288,6 +288,9 @@ public class MenuTests : Play
 		Start(joysticks: "Xbox Controller");
 		colors = Find<Button>("Button Quit").colors;
 		Assert.NotEqual(colors.normalColor, colors.highlightedColor);
+		Start(platform: RuntimePlatform.WindowsPlayer, joysticks: "Xbox Controller");
+		colors = Find<Button>("Button Quit").colors;
+		Assert.Equal(colors.normalColor, colors.highlightedColor);
 	}
 
 	[Fact]
