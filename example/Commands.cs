@@ -82,7 +82,7 @@ public static class Commands
 			|| g.GetComponent<RawImage>() is RawImage r && r.enabled || g.GetComponent<Button>() && g.GetComponent<Image>() is Image i && i.enabled).Select(g => g.name)));
 		foreach (Text t in shown.Select(g => g.GetComponent<Text>()).Where(t => t != null && t.enabled && t.text != ""))
 			Console.WriteLine("  " + t.name + ": " + t.text.Replace("\n", " | "));
-		var bars = shown.Where(g => g.name.Contains("Progress") && g.GetComponent<Image>() is Image i && i.enabled).Select(g => g.name + " " + Math.Round(g.GetComponent<Image>().fillAmount * 100) + " %")
+		var bars = shown.Where(g => g.name.Contains("Progress")).Select(g => g.GetComponent<Image>()).Where(i => i != null && i.enabled).Select(i => i.name + " " + Math.Round(i.fillAmount * 100) + " %")
 			.Concat(shown.Where(g => g.name == "Fuel Rucicka").Select(g => "Fuel " + Math.Round(g.transform.eulerAngles.z > 180 ? 360 - g.transform.eulerAngles.z : -g.transform.eulerAngles.z) + " %")).ToList();
 		if (bars.Count > 0) Console.WriteLine("bars: " + string.Join(", ", bars));
 		var sources = StandInHost.ActiveObjects.Select(g => g.GetComponent<AudioSource>()).Where(a => a != null).ToList();

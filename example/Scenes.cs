@@ -108,7 +108,6 @@ public static class Scenes
 			if (i > 0)
 				hidden[i] = Hide(levelButtons[i].gameObject, s =>
 				{
-s.zobrazGameObject = new GameObject[0];
 					s.schovejKdyzNeniJedna = true;
 					s.encryptedPlayerPrefs = true;
 					s.schovejKdyzNeniJednaPromenna = i.ToString();

@@ -170,12 +170,13 @@ public class PlayTests : Play
 	[Fact]
 	public void AnObstacleEndsTheRunOrWithThePloughTakesOnlyThePlough()
 	{
-		void HitWith(bool plough, System.Func<GameObject> obstacle)
+		void HitWith(bool plough, System.Func<GameObject> obstacle, float ahead = 8, float speed = 0)
 		{
 			if (plough) EncryptedPlayerPrefs.SetInt("radlice", 1);
 			StartLevel();
 			Calm();
-			Place(obstacle(), 0, 8);
+			if (speed > 0) Core.ovladani.zakladniRychlost = speed;
+			Place(obstacle(), 0, ahead);
 			Do("wait 1");
 		}
 		HitWith(false, () => Prefabs.zabrany[0]);
@@ -190,12 +191,7 @@ public class PlayTests : Play
 		Assert.Null(Core.ovladani.radliceRB.transform.parent);
 		foreach (float ahead in new[] { 40f, 41f, 42f, 43f })
 		{
-			EncryptedPlayerPrefs.SetInt("radlice", 1);
-			StartLevel();
-			Calm();
-			Core.ovladani.zakladniRychlost = 450;
-			Place(Prefabs.zabrany[0], 0, ahead);
-			Do("wait 1");
+			HitWith(true, () => Prefabs.zabrany[0], ahead, 450);
 			Assert.False(Core.engine.konecHry, ahead + " " + Said());
 		}
 

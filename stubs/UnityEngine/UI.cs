@@ -120,8 +120,8 @@ namespace UnityEngine.EventSystems
 	}
 
 	/// <summary>Active off mobile platforms, and on them only with allowActivationOnMobileDevice: a new push
-	/// of Horizontal or Vertical (from rest or the other way) moves the selection along the selected control's navigation to an
-	/// active, interactable control; Submit presses the selected control.</summary>
+	/// of Horizontal or Vertical (from rest or the other way) moves the selection along the selected
+	/// control's navigation to an active, interactable control; Submit presses the selected control.</summary>
 	public class StandaloneInputModule : MonoBehaviour
 	{
 		public bool allowActivationOnMobileDevice;
