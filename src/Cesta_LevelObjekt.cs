@@ -47,8 +47,8 @@ public class Cesta_LevelObjekt : MonoBehaviour {
         if ( core.autoTR.position.z + core.engine.dohled * 2 > cestaObjekt.poziceZ )
         {
             // Pokud se testovaly nějaké generování
-            if ( !( ( VytvorCestuSDirou( cestaPletivoStranaObjekt, pletivoStranaCasHraniMin, pletivoStranaCasHraniMax ) && pletivoStrana ) ||
-                ( VytvorCestuSDirou( cestaPletivoCeleObjekt, pletivoCeleCasHraniMin, pletivoCeleCasHraniMax ) && pletivoCele ) ) )
+            if ( !( ( pletivoStrana && VytvorCestuSDirou( cestaPletivoStranaObjekt, pletivoStranaCasHraniMin, pletivoStranaCasHraniMax ) ) ||
+                ( pletivoCele && VytvorCestuSDirou( cestaPletivoCeleObjekt, pletivoCeleCasHraniMin, pletivoCeleCasHraniMax ) ) ) )
             {
                 // A v žádném se nevrátilo true, vytvoř normální cestu
                 VytvorNormalniCestu();

@@ -15,10 +15,12 @@ public class GUIScrollRectIndikator : MonoBehaviour {
     private RectTransform rt;
     private RawImage image;
     private float testovanaHodnotaVertical;
+    private float poziceY;
     
 	void Start () {
         rt = GetComponent<RectTransform>();
         image = GetComponent<RawImage>();
+        poziceY = rt.localPosition.y;
 
         if ( nastavBlikani == NastavBlikani.KdyzJsemDole )
         {
@@ -36,7 +38,7 @@ public class GUIScrollRectIndikator : MonoBehaviour {
 	    if( scrollRect.verticalNormalizedPosition == testovanaHodnotaVertical )
         {
             float sin = Mathf.Sin( Time.time * 6.0f );
-            rt.localPosition = new Vector3( rt.localPosition.x, rt.localPosition.y - sin, rt.localPosition.z);
+            rt.localPosition = new Vector3( rt.localPosition.x, poziceY - sin, rt.localPosition.z);
             image.enabled = true;
         }
         else

@@ -127,7 +127,7 @@ public class MiseNastaveni : MonoBehaviour
 			EncryptedPlayerPrefs.SetInt("pocetUspesnychMisi", EncryptedPlayerPrefs.GetInt("pocetUspesnychMisi") + 1);
 			print("Byla splnena nova mise! " + jmenoAchievmentu);
 		}
-		achievmentZasobnik.AchievmentSplnen(jmenoAchievmentu);
+		if (achievmentZasobnik != null) achievmentZasobnik.AchievmentSplnen(jmenoAchievmentu);
 		
 		// Cut at once, because AktivujZvukTrysek would otherwise fade it over about a third of a
 		// second.

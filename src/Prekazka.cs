@@ -39,7 +39,7 @@ public class Prekazka : MonoBehaviour {
 	void Start()
 	{
 		if(centerOfMass != null)
-			GetComponent<Rigidbody>().centerOfMass = centerOfMass.position;
+			GetComponent<Rigidbody>().centerOfMass = transform.InverseTransformPoint(centerOfMass.position);
 	}
 
 	void OnCollisionEnter(Collision collision) {

@@ -269,6 +269,8 @@ public class MenuTests : Play
 		Assert.Equal(1f, scroll.verticalNormalizedPosition);
 		Assert.True(Find<RawImage>("Sipka Nahoru").enabled && !Find<RawImage>("Sipka Dolu").enabled);
 		Start(joysticks: "Xbox Controller");
+		Transform arrow = GameObject.Find("Sipka Dolu").transform;
+		float rest = arrow.localPosition.y, farthest = 0;
 		scroll = Find<ScrollRect>("Panel Levely");
 		EventSystem.current.SetSelectedGameObject(scroll.GetComponentsInChildren<Button>(true).Last().gameObject);
 		Do("wait 0.25");
@@ -277,6 +279,8 @@ public class MenuTests : Play
 		Do("wait 0.5");
 		Assert.Equal(0f, scroll.verticalNormalizedPosition);
 		Assert.True(Find<RawImage>("Sipka Dolu").enabled);
+		for (int i = 0; i < 60; i++, StandInHost.Frame()) farthest = System.Math.Max(farthest, System.Math.Abs(arrow.localPosition.y - rest));
+		Assert.InRange(farthest, 0.5f, 1f);
 	}
 
 	[Fact]

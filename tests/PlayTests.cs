@@ -107,6 +107,10 @@ public class PlayTests : Play
 		Assert.All(panels.Zip(panels.Skip(1)), p => Assert.Equal(10, p.Second - p.First, 1));
 		Assert.True(panels.Last() >= car + 2 * Core.engine.dohled && panels.First() >= car - 45);
 		Assert.Contains(StandInHost.ActiveObjects, o => o.name.StartsWith("Cesta Pletivo Strana"));
+		GameObject.Find("LEVEL SURVIVE").GetComponentsInChildren<Cesta_LevelObjekt>().Single().pletivoStrana = false;
+		Core.ovladani.palivo = 100;
+		Do("wait 5");
+		Assert.DoesNotContain(StandInHost.ActiveObjects, o => o.name.StartsWith("Cesta Pletivo Strana"));
 		Core.engine.casHrani = 31;
 		Do("wait 10");
 		Assert.Contains(StandInHost.ActiveObjects, o => o.name == "Cesta Pletivo Cele");
@@ -197,6 +201,14 @@ public class PlayTests : Play
 
 		HitWith(true, () => Prefabs.mostZriceny[0]);
 		Assert.True(Core.engine.konecHry);
+
+		GameObject wreck = Place(Prefabs.auta[0], 2, 50);
+		Prekazka heavy = wreck.GetComponent<Prekazka>();
+		heavy.centerOfMass = new GameObject("Center Of Mass").transform;
+		heavy.centerOfMass.parent = wreck.transform;
+		heavy.centerOfMass.localPosition = new Vector3(0, 0.5f, 0);
+		StandInHost.Frame();
+		Assert.Equal(new Vector3(0, 0.5f, 0), wreck.GetComponent<Rigidbody>().centerOfMass);
 	}
 
 	[Fact]

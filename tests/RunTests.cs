@@ -37,6 +37,18 @@ public class RunTests : Play
 	}
 
 	[Fact]
+	public void AMissionMetAsTheLevelOpensBeforeInitEndsWithoutTheAchievementStore()
+	{
+		Start();
+		PlayerPrefs.SetString("jakyLevelHraju", "LEVEL 1");
+		SystemTrabi.init = false;
+		StandInHost.LoadScene("Level");
+		Find<MiseNastaveni>("LEVEL 1").hodnotaSplneniMise = 0;
+		StandInHost.Frame();
+		Assert.Contains("Mise splnena", Said());
+	}
+
+	[Fact]
 	public void AMissionFailsByItsFailureTest()
 	{
 		StartLevel("LEVEL 2");
