@@ -471,6 +471,7 @@ void AplikujNastaveni()
 	if(grafika < 5)
 	{
 		hlavniSvetlo.shadows = LightShadows.None;
+		lepsiShadery = false;
 	}
 }
 /*nastaveni grafiky*/

@@ -10,6 +10,7 @@ public class GUIAnimace : MonoBehaviour {
 
     public TypAnimace typAnimace;
     private RectTransform rt;
+    private Vector3 pozice;
 
     public float rychlostAnimace = 6.0f;
 	public float rozsahAnimace = 1.0f;
@@ -17,20 +18,19 @@ public class GUIAnimace : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         rt = GetComponent<RectTransform>();
+        pozice = rt.localPosition;
     }
 	
 	// Update is called once per frame
 	void Update () {
-		// The offset is added to the current position each frame rather than to a stored rest
-		// position, so the swing depends on frame rate.
 		float sin = Mathf.Sin ( Time.time * rychlostAnimace ) * rozsahAnimace;
         if ( typAnimace == TypAnimace.Horizontalni )
         {
-			rt.localPosition = new Vector3( rt.localPosition.x + sin, rt.localPosition.y, rt.localPosition.z );
+			rt.localPosition = new Vector3( pozice.x + sin, rt.localPosition.y, rt.localPosition.z );
 		}
         else if ( typAnimace == TypAnimace.Vertikalni )
         {
-			rt.localPosition = new Vector3( rt.localPosition.x, rt.localPosition.y + sin, rt.localPosition.z );
+			rt.localPosition = new Vector3( rt.localPosition.x, pozice.y + sin, rt.localPosition.z );
 		}
 	}
 }

@@ -30,7 +30,8 @@ public class GUIKlavesoveOvladaniScrollRect : MonoBehaviour {
             // cleared everywhere else.
             if ( Application.platform == RuntimePlatform.OSXEditor ||
                 Application.platform == RuntimePlatform.OSXWebPlayer || Application.platform == RuntimePlatform.WindowsPlayer ||
-                Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.WindowsWebPlayer )
+                Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.WindowsWebPlayer ||
+                Application.platform == RuntimePlatform.OSXPlayer || Application.platform == RuntimePlatform.LinuxPlayer )
             {
                 nescrolujNaDesktopu = true;
             }

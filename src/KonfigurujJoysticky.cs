@@ -38,7 +38,9 @@ void Awake()
 		|| Application.platform == RuntimePlatform.OSXEditor
 		|| Application.platform == RuntimePlatform.WindowsWebPlayer
 		|| Application.platform == RuntimePlatform.OSXWebPlayer
-		|| Application.platform == RuntimePlatform.WindowsPlayer)
+		|| Application.platform == RuntimePlatform.WindowsPlayer
+		|| Application.platform == RuntimePlatform.OSXPlayer
+		|| Application.platform == RuntimePlatform.LinuxPlayer)
 		{
 			vypniHoverProDesktop = true;
 		}
@@ -53,7 +55,9 @@ void Awake()
 		|| Application.platform == RuntimePlatform.OSXEditor
 		|| Application.platform == RuntimePlatform.WindowsWebPlayer
 		|| Application.platform == RuntimePlatform.OSXWebPlayer
-		|| Application.platform == RuntimePlatform.WindowsPlayer)
+		|| Application.platform == RuntimePlatform.WindowsPlayer
+		|| Application.platform == RuntimePlatform.OSXPlayer
+		|| Application.platform == RuntimePlatform.LinuxPlayer)
 		{
 			klavesoveOvladaniProDesktop = true;
 		}
@@ -111,14 +115,14 @@ void NalezeniJoysticku()
 	
 	foreach(string item in joystickNames)
 	{
-		// A name with this text counts as the Shield controller; any other entry, even an empty
-		// name, sets gamepad.
+		// A name with this text counts as the Shield controller; any other name sets gamepad. An
+		// empty entry is a controller that was unplugged.
 		if(item.Contains("NVIDIA Corporation NVIDIA Controller v01."))
 		{
 			shield = true;
 			print("nVidia Shield nalezen");
 		}
-		else
+		else if(item != "")
 		{
 			gamepad = true;
 			print("Obecny joystick nalezen");

@@ -99,8 +99,7 @@ public class Ovladani : MonoBehaviour {
 
 	void Start()
 	{
-		// Rigidbody centerOfMass is local-space, but a world position is assigned here.
-		core.autoRB.centerOfMass = centerOfMass.position;
+		core.autoRB.centerOfMass = core.autoTR.InverseTransformPoint(centerOfMass.position);
 	}
 
 	void FixedUpdate()

@@ -54,8 +54,8 @@ public class Prekazka : MonoBehaviour {
 
 	/// <summary>
 	/// A plough hit on an obstacle worth points destroys only the plough; a zero-point obstacle
-	/// ends the game even with the plough mounted. Only obstacles with points are latched, so
-	/// zero-point ones react again.
+	/// ends the game even with the plough mounted. Obstacles with points are latched at once,
+	/// zero-point ones once the game has ended.
 	/// </summary>
 	void PrekazkaNabourana(string tag)
 	{
@@ -92,7 +92,7 @@ public class Prekazka : MonoBehaviour {
 				}
 
 				//  Zapocitavam pocet bodu, kdybz by se objekt rozbyl jindy nez ma hracem ( nebo i s hracem ).
-				if(pocetBodu > 0)
+				if(pocetBodu > 0 || core.engine.konecHry)
 					zapocitano = true;
 
 

@@ -27,7 +27,9 @@ public class SpustHru : MonoBehaviour {
             Application.platform == RuntimePlatform.OSXEditor ||
             Application.platform == RuntimePlatform.WindowsWebPlayer ||
             Application.platform == RuntimePlatform.OSXWebPlayer ||
-            Application.platform == RuntimePlatform.WindowsPlayer
+            Application.platform == RuntimePlatform.WindowsPlayer ||
+            Application.platform == RuntimePlatform.OSXPlayer ||
+            Application.platform == RuntimePlatform.LinuxPlayer
             )
         {
             EventSystem.current.SetSelectedGameObject(buttonStartDesktop, null);

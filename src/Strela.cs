@@ -32,7 +32,7 @@ public class Strela : MonoBehaviour {
 
         rychlostRakety = Random.Range(2.2f, 2.6f);
 
-        toceniRakety = Random.Range(-1, 1);
+        toceniRakety = Random.Range(-1f, 1f);
         if (toceniRakety > 0)
         { toceniRakety = 1; }
         else
