@@ -112,10 +112,10 @@ public class Menu : MonoBehaviour {
 
 
 		//  Ukazuje nejlepsi skore.
-		int zaloha = EncryptedPlayerPrefs.GetInt("nejlepsiScore");
+		int nejlepsiSkore = EncryptedPlayerPrefs.GetInt("nejlepsiScore");
 		// Zero or a missing key means no score yet, so the label is left empty.
-		if(zaloha > 0)
-			nejlepsiSkoreText.text = "BEST SCORE\n<size=80>"+zaloha+"</size>";
+		if(nejlepsiSkore > 0)
+			nejlepsiSkoreText.text = "BEST SCORE\n<size=80>"+nejlepsiSkore+"</size>";
 		else
 			nejlepsiSkoreText.text = string.Empty;		
 
@@ -196,9 +196,9 @@ public class Menu : MonoBehaviour {
 
 
 			//  Smazavi tutorial, nejlepsi score, prihlasuju.
+			// Clearing tutorialZobrazen forces the tutorial on the next Play.
 			PlayerPrefs.DeleteKey("tutorialZobrazen");
 			EncryptedPlayerPrefs.DeleteKey("nejlepsiScore");
-			// Clearing tutorialZobrazen forces the tutorial on the next Play.
 			GetComponent<GPlay_moje>().PrihlasDoGPlus();
 		}
 
@@ -400,11 +400,11 @@ public class Menu : MonoBehaviour {
 	/// </summary>
 	bool UtratMozky(int mozku)
 	{
-		int mozkyZtraceny = EncryptedPlayerPrefs.GetInt("pocetMozku");
+		int mozky = EncryptedPlayerPrefs.GetInt("pocetMozku");
 		
-		if(mozkyZtraceny >= mozku)
+		if(mozky >= mozku)
 		{
-			EncryptedPlayerPrefs.SetInt("pocetMozku",mozkyZtraceny-mozku);
+			EncryptedPlayerPrefs.SetInt("pocetMozku",mozky-mozku);
 			return true;
 		}
 		else

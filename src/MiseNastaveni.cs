@@ -81,9 +81,9 @@ public class MiseNastaveni : MonoBehaviour
 									.Replace("<zhnm>", "<color=#FFFF>" + (hodnotaNesplneniMise - hodnotaPromennaNeuspech) + "</color>")
 									.Replace("<br>", "\n");
 
-		// The ints are cast before dividing: 120/500 gives 0.24. A target of 0 gives Infinity or
+		// The cast makes it a float division: 120/500 gives 0.24. A target of 0 gives Infinity or
 		// NaN rather than an exception.
-		progresMise = (float)(hodnotaPromennaUspech)/(float)hodnotaSplneniMise;
+		progresMise = (float)hodnotaPromennaUspech/hodnotaSplneniMise;
 	}
 	
 	private void TestUspesneUkonceniMise()
@@ -153,7 +153,7 @@ public class MiseNastaveni : MonoBehaviour
 	/// </summary>
 	public class AktualizcePromennych
 	{
-		private float pomocnaPromenna = 0;
+		private float casPouzivaniJetu = 0;
 		private int hodnotaPromenna;
 		
 		private Engine engine;
@@ -179,8 +179,8 @@ public class MiseNastaveni : MonoBehaviour
 					case Promenna.CasHrani: 			hodnotaPromenna = (int)engine.casHrani; break;
 					// This adds up once per call. Update calls it once per frame, so it counts
 					// whole seconds with the jet on.
-					case Promenna.CasPouzivaniJetu:		if (ovladani.jet) pomocnaPromenna += Time.deltaTime;
-														hodnotaPromenna = (int)pomocnaPromenna;break;
+					case Promenna.CasPouzivaniJetu:		if (ovladani.jet) casPouzivaniJetu += Time.deltaTime;
+														hodnotaPromenna = (int)casPouzivaniJetu;break;
 					// Distance is the car's z position, truncated toward zero.
 					case Promenna.Dojezd: 			hodnotaPromenna = (int)auto.position.z; break;
 					case Promenna.JetPouzit:			hodnotaPromenna = (ovladani.jet) ? 1 : 0; break;

@@ -108,9 +108,9 @@ public class Strela : MonoBehaviour {
 
         // Everything within 30 units is affected. A jumping zombie's "Root" rig is killed only
         // while its ZombieSkakajici script is enabled, which is the attacking state.
-        Collider[] ceskeObjekty = Physics.OverlapSphere(tr.position, radiusExploze);
+        Collider[] blizkeObjekty = Physics.OverlapSphere(tr.position, radiusExploze);
 
-        foreach (Collider blizkyObjekt in ceskeObjekty)
+        foreach (Collider blizkyObjekt in blizkeObjekty)
         {
             if(blizkyObjekt.tag=="Zombie")
             {
