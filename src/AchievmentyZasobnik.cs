@@ -46,7 +46,7 @@ public class AchievmentyZasobnik : MonoBehaviour {
 	/// announced again.
 	/// </summary>
 	public void AchievmentSplnen(string jmeno) {
-		//nyn v PlayerPrefs najdu achievment s t45 nazvem a pokud nebyl splnen drive, tak ulozim PlayerPrefs s hodnotou 1
+		//nyni v PlayerPrefs najdu achievment s timto nazvem a pokud nebyl splnen drive, tak ulozim PlayerPrefs s hodnotou 1
 
 		NactiStavyAchievmentu();
 
@@ -81,7 +81,7 @@ public class AchievmentyZasobnik : MonoBehaviour {
 		if (zvukObecnyAchievmentu != null)
 			au.PlayOneShot(zvukObecnyAchievmentu);
 		if (_konkretniZvukAchievmentu != null)
-			GetComponent<AudioSource>().PlayOneShot(_konkretniZvukAchievmentu);
+			au.PlayOneShot(_konkretniZvukAchievmentu);
 		print ("Ukladam nove splneny achievment " + ach_Nazev.ToUpper());
 	}
 

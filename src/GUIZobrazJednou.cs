@@ -12,7 +12,7 @@ public class GUIZobrazJednou : MonoBehaviour {
     void Start ()
     {
         // A stored 1 means it was already shown; a missing key reads as 0 and the object is shown.
-        bool ano = PlayerPrefs.GetInt( jmenoPlayerPrefs ) == 1 ? false : true;
+        bool ano = PlayerPrefs.GetInt( jmenoPlayerPrefs ) != 1;
         gameObject.SetActive( ano );
         if ( automatickyNastavByloZobrazeno && ano )
         {

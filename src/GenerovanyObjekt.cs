@@ -159,7 +159,7 @@ public class GenerovanyObjekt{
 			
 			// Pokud se má přidat iniciační rychlost
 			if ( _pocatecniRychlost != Vector3.zero ){
-				(objektKVytvoreni.GetComponent<Rigidbody>() ).velocity = _pocatecniRychlost;
+				objektKVytvoreni.GetComponent<Rigidbody>().velocity = _pocatecniRychlost;
 			}
 			
 			return objektKVytvoreni;

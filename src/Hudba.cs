@@ -15,7 +15,6 @@ void Awake()
 public void NahodnaSkladba()
 {
 	au.clip = hudbaSeznam[Random.Range(0, hudbaSeznam.Length)];
-	// Reads the older audio shortcut, not the au field set one line above.
-	jmenoSkladby = audio.clip.name;
+	jmenoSkladby = au.clip.name;
 }
 }

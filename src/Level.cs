@@ -23,7 +23,7 @@ public class Level : MonoBehaviour {
 	void Start()
     {
         // When nothing has been saved the name cannot match, so every level disables itself.
-        if ( PlayerPrefs.GetString( "jakyLevelHraju" ) == gameObject.name.ToString() )
+        if ( PlayerPrefs.GetString( "jakyLevelHraju" ) == gameObject.name )
         {
             core = GameObject.FindWithTag( "Engine" ).GetComponent<Core>();
             NastavRenderSetting();
@@ -31,7 +31,7 @@ public class Level : MonoBehaviour {
             NastavRychlost();
 
 			// The survive level turns on survive mode instead of setting up missions.
-			if ( gameObject.name.ToString() == "LEVEL SURVIVE" ){
+			if ( gameObject.name == "LEVEL SURVIVE" ){
 				core.engine.survive = true;
 			}else{
 	            GetComponent<MiseNastaveni>().InicializujMiseNastaveni();
