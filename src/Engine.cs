@@ -9,8 +9,8 @@ public class Engine: MonoBehaviour
 {
 
 /// <summary>
-/// Static so other scripts can read it without a reference; only ever set to true, at quality level
-/// 5 in AplikujNastaveni.
+/// Static so other scripts can read it without a reference; AplikujNastaveni sets it true at quality
+/// level 5 and false below.
 /// </summary>
 public static bool lepsiShadery = false; //na true je level graficky nastaven výrazně lépe - pro pouziti ve skriptech
 	
