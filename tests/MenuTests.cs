@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 7, 22, 23 and 25: start-up and the menu.</summary>
+/// <summary>Start-up and the menu.</summary>
 public class MenuTests : Play
 {
 	const string Shield = "NVIDIA Corporation NVIDIA Controller v01.03";

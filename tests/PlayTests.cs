@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 8 to 13, 16 and 24: the run itself.</summary>
+/// <summary>The run itself.</summary>
 public class PlayTests : Play
 {
 	static ObjektyZasobnik Prefabs => Core.objektyZasobnik;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 14, 15, 17 and 18: missions and their achievement, survival and the end of a run.</summary>
+/// <summary>Missions and their achievement, survival and the end of a run.</summary>
 public class RunTests : Play
 {
 	static Engine Engine => Core.engine;

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 18 to 21: achievements, Google Play, ads and Everyplay, through their stand-ins.</summary>
+/// <summary>Achievements, Google Play, ads and Everyplay, through their stand-ins.</summary>
 public class ServiceTests : Play
 {
 	static string[] Lines(string said, string prefix) => said.Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith(prefix)).ToArray();
